@@ -23,7 +23,8 @@ namespace propertiesManagerWPF
     public enum fileType
     {
          Part = 10,
-         Assembly = 20
+         Assembly = 20,
+         notSupported = 21
     }
 
     public enum PMJoin

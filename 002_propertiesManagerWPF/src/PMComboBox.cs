@@ -716,11 +716,11 @@ namespace propertiesManagerWPF
                     FrameworkElement frameworkElement = null;
                     if (theParent is PMNumeric)
                     {
-                        frameworkElement = (theParent as PMNumeric).getNumericLabel();
+                        frameworkElement = (theParent as PMNumeric).getNumericLabel() as FrameworkElement;
                     }
                     else
                     {
-                        frameworkElement = theParent.getLabel(text2);
+                        frameworkElement = theParent.getLabel(text2) as FrameworkElement;
                     }
                     origMin = theParent.getOriginMin(aRow);
                     origMax = theParent.getOriginMax(aRow);

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Data;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using DesignTable;
 
 namespace propertiesManagerWPF
 {
@@ -88,7 +87,7 @@ namespace propertiesManagerWPF
 
             // Several design-table cases get the table/column lookup. A single case gets the base
             // lookup table.
-            if (DesignTable.DesignTable.Instance.isMultipleCase)
+            if (DesignTable.Instance.isMultipleCase)
             {
                 newComboBox3DCC.generateDTLookup();
             }
@@ -174,7 +173,7 @@ namespace propertiesManagerWPF
                 if (sheet.HasIdElement(thisValuesLookup.table))
                 {
                     PMElementNode theTableElement = sheet.GetIdElement(thisValuesLookup.table);
-                    if (thisValuesLookup.table != DesignTable.DesignTable.Instance.xmlId)
+                    if (thisValuesLookup.table != DesignTable.Instance.xmlId)
                     {
                         theTableElement.RemoveElementNode();
                     }
@@ -182,7 +181,7 @@ namespace propertiesManagerWPF
             }
 
 
-            thisValuesLookup.table = DesignTable.DesignTable.Instance.xmlId;
+            thisValuesLookup.table = DesignTable.Instance.xmlId;
 
 
 
@@ -198,7 +197,7 @@ namespace propertiesManagerWPF
             if (IsAutoConfig == true)
             {
                 // set auto generated to _config
-                thisValuesLookup.column = DesignTable.DesignTable.Instance.configId;
+                thisValuesLookup.column = DesignTable.Instance.configId;
             }
         }
 
@@ -211,7 +210,7 @@ namespace propertiesManagerWPF
             // With a single case the cell is looked up by "<id>_lookupColumn". With multiple cases
             // the lookup's column is used. The trailing ", " lets callers join parent values into
             // one label, and a missing cell still adds ", " so labels keep the same shape.
-            if (!DesignTable.DesignTable.Instance.isMultipleCase)
+            if (!DesignTable.Instance.isMultipleCase)
             {
                 theColumn = childRow.getCell(this.id + "_lookupColumn");
             }
@@ -255,7 +254,7 @@ namespace propertiesManagerWPF
             {
                 base.destination = value;
 
-                if (DesignTable.DesignTable.Instance.isMultipleCase)
+                if (DesignTable.Instance.isMultipleCase)
                 {
                     // Multi-row setup runs only after the design table is finished. Before that, a
                     // destination change only stores the value.
@@ -285,7 +284,7 @@ namespace propertiesManagerWPF
                     }
                     else // new values or migrating TO comboTypeDTRange
                     {
-                        if (!DesignTable.DesignTable.Instance.isMultipleCase)
+                        if (!DesignTable.Instance.isMultipleCase)
                         {
                             this.generateLookupTable();
                         }

@@ -554,7 +554,7 @@ namespace propertiesManagerWPF
                             OrderedDictionary nodeDictionary = ctl.RemoveElementNode();
                             if (nodeDictionary.Count > 0)
                             {
-                                foreach (PMElementNode node in nodeDictionary)
+                                foreach (PMElementNode node in nodeDictionary.Values)
                                 {
                                     if (node.visibilityParent == ctl)
                                     {

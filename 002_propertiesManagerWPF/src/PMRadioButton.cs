@@ -550,7 +550,7 @@ namespace propertiesManagerWPF
                         OrderedDictionary tempOrderedDictionary = tempVisibleElement.RemoveElementNode();
                         if (tempOrderedDictionary.Count > 0)
                         {
-                            foreach (PMElementNode tempElement in tempOrderedDictionary)
+                            foreach (PMElementNode tempElement in tempOrderedDictionary.Values)
                             {
                                 if (tempElement.visibilityParent == tempVisibleElement)
                                 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using DTFormsControlLib_c;
 using System.Windows.Automation;
 
 using System.Xml;
@@ -257,7 +256,7 @@ namespace propertiesManagerWPF
           else if (visparent is PMPreviewPage)
 
           {
-            ((visparent as PMPreviewPage).firstFocusSet(this));
+            (visparent as PMPreviewPage).firstFocusSet(this);
             break;
           }
           visparent = visparent.placementParent as PMVisibleElement;
