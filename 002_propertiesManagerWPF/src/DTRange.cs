@@ -93,14 +93,19 @@ namespace propertiesManagerWPF
         }
 
         /// <summary>
-        /// Fills ranges with one range per entry of the attribute, empty entries included so the
-        /// ranges stay at their columns; false when an entry is malformed.
+        /// Fills ranges with one range per entry of the attribute (none for an empty attribute),
+        /// empty entries included so the ranges stay at their columns; false when an entry is
+        /// malformed.
         /// </summary>
         public static bool parseDTRangeAttribute(List<DTRange> ranges, string rangeAttribute)
         {
             bool bValid = true;
             ranges.Clear();
-            foreach (string text in (rangeAttribute ?? "").Split(attributeSeparator))
+            if (string.IsNullOrEmpty(rangeAttribute))
+            {
+                return true;
+            }
+            foreach (string text in rangeAttribute.Split(attributeSeparator))
             {
                 DTRange aRange = new DTRange();
                 aRange.theRange = text;
