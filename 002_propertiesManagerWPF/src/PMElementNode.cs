@@ -215,6 +215,7 @@ namespace propertiesManagerWPF
             {
                 foreach (PMVisibleElement dataParent in visibleElement.CurrentDataParentList.Values)
                     visibleElement.updateDataChildren(dataParent, null);
+                visibleElement.updateVisibilityChildren(visibilityParent as PMVisibleElement, null);
             }
             PMElementNode parent = placementParent as PMElementNode;
             if (parent != null && id != null && parent.placementChildList[id] == this)
