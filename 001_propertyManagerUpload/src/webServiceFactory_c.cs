@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.ServiceModel.Security;
-using System.ServiceModel.Configuration;
 
 namespace propertyManagerUpload
 {
@@ -37,7 +36,7 @@ namespace propertyManagerUpload
             // address.
             object siref = Activator.CreateInstance(typeof(T), binding, endPointAddress);
             T rc = siref as T;
-            uploadDebug.assert(rc != null, "Can not create the web service object");
+            propertiesManagerWPF.PMDebug.assert(rc != null, "Can not create the web service object");
             return rc;
         }
        

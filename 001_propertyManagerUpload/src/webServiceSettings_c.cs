@@ -24,6 +24,7 @@ namespace propertyManagerUpload
         {
             try
             {
+                m_SettingURL = Environment.GetEnvironmentVariable("PROPERTYMANAGER_SETTINGS_URL") ?? m_SettingURL;
                 m_SettingURL += swVersion + ".xml";
                 m_xml = new XmlDocument();
                 m_xml.Load(m_SettingURL);

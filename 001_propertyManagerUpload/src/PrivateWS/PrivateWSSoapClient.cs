@@ -8,6 +8,7 @@ namespace propertyManagerUpload.PrivateWS {
         public PrivateWSSoapClient() {
         }
         
+#if NETFRAMEWORK
         public PrivateWSSoapClient(string endpointConfigurationName) : 
                 base(endpointConfigurationName) {
         }
@@ -19,6 +20,7 @@ namespace propertyManagerUpload.PrivateWS {
         public PrivateWSSoapClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(endpointConfigurationName, remoteAddress) {
         }
+#endif
         
         public PrivateWSSoapClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(binding, remoteAddress) {
