@@ -17,9 +17,17 @@ namespace propertyManagerUpload
                 Console.Error.WriteLine("usage: propertyManagerUpload <version> <file> <loginSession> <catalogName> <supplierId> <userId>");
                 return 2;
             }
-            if (!connect(args[0]))
+            try
             {
-                Console.Error.WriteLine("The settings document holds no single serviceurl");
+                if (!connect(args[0]))
+                {
+                    Console.WriteLine("error: the settings document holds no single serviceurl");
+                    return 1;
+                }
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("error: " + e.Message);
                 return 1;
             }
             uploadWorker_c worker = new uploadWorker_c(args[2], args[3], Int32.Parse(args[4]), args[5], args[1]);
