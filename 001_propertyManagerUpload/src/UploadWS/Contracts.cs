@@ -1,7 +1,7 @@
 namespace propertyManagerUpload.UploadWS {
     // Message contracts of UploadWSSoap that came with no file. The two the upload worker sends
-    // carry their data; the others are only named in the interface. Names and namespaces not
-    // given here default to the operation's and the service contract's.
+    // carry their data; the others are only named in the interface. The wrapper and parameter
+    // elements take the service contract's namespace.
     
     
     [System.ServiceModel.MessageContractAttribute(WrapperName="SendSupplierModelHeader", IsWrapped=true)]
