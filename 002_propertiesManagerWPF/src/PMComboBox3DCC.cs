@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using System.Windows.Data;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using DesignTable;
 
 namespace propertiesManagerWPF
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using DTFormsControlLib_c;
 using System.Windows.Automation;
 
 using System.Xml;

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Automation.Peers;
 
-using DTFormsControlLib_c;
 
 using System.Xml;
 using System.Text.RegularExpressions;

@@ -1,4 +1,3 @@
-using DTFormsControlLib_c;
 
 using System;
 using System.Xml;

@@ -7,7 +7,7 @@ namespace CmdInterface
 {
     public interface IContentDT
     {
-        /// <summary>Column name to a boxed bool that tells a configuration-specific column.</summary>
+        /// <summary>Column name to a boxed bool: the column is written in the host's own keywords (dtColumnProperty_c.isLocalLanguage).</summary>
         OrderedDictionary getColumnNames();
         List<string> getRowNames();
         /// <summary>Row name to an OrderedDictionary of column name to cell value.</summary>

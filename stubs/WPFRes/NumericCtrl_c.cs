@@ -4,6 +4,10 @@ using System.Windows.Controls;
 
 namespace WPFRes
 {
+    /// <summary>
+    /// A text box whose text is the value; ValueChanged is raised on each change. The callers keep
+    /// the value within MinimumValue and MaximumValue.
+    /// </summary>
     public class NumericCtrl_c : TextBox
     {
         public static readonly RoutedEvent ValueChangedEvent = EventManager.RegisterRoutedEvent(
@@ -22,6 +26,16 @@ namespace WPFRes
         {
             get { return Text; }
             set { Text = value; }
+        }
+
+        private string m_oldValue = "";
+
+        protected override void OnTextChanged(TextChangedEventArgs e)
+        {
+            base.OnTextChanged(e);
+            string oldValue = m_oldValue;
+            m_oldValue = Text;
+            RaiseEvent(new RoutedPropertyChangedEventArgs<string>(oldValue, Text, ValueChangedEvent));
         }
     }
 }
