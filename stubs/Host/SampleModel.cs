@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -178,7 +179,7 @@ namespace Host
             {
                 foreach (string column in m_columns.Where(c => !c.StartsWith("$") && c.Contains("@")))
                 {
-                    if (!double.TryParse(target[column], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out double d))
+                    if (!double.TryParse(target[column], NumberStyles.Float, CultureInfo.InvariantCulture, out _))
                         return false;
                 }
             }
