@@ -3,9 +3,7 @@ using System.Windows;
 
 using System.Windows.Controls;
 
-using ContentUI;
 
-using DesignTable;
 using System.Xml.XPath;
 using CmdInterface;
 

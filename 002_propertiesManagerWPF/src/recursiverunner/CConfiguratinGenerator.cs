@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using DveDesignTable;
 
 namespace propertiesManagerWPF.recursiverunner
 {
@@ -107,6 +106,18 @@ namespace propertiesManagerWPF.recursiverunner
                             m_processor.setPartNumberGenerated(true);
                     }
                 }
+            }
+
+            // A single-row table gets its driven cells (part numbers) from the model, starting from
+            // the model's own values; a multiple-row table already holds them.
+            if (m_runner.xmlDocument != null && !m_processor.isPartNumberGenerated)
+            {
+                if (!m_runner.designTable.isMultipleCase)
+                {
+                    m_runner.designTable.loadDefaultValues(m_runner.dtCoupler.getDefaultValues());
+                    m_processor.generatePartNumbers(observer);
+                }
+                m_processor.setPartNumberGenerated(true);
             }
         }
 

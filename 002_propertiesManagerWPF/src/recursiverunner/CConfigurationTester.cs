@@ -79,13 +79,20 @@ namespace propertiesManagerWPF.recursiverunner
                 long totalCount = m_processor.getCount(CRecursiveXMLDefinition.COUNT_ATTR_TOTAL);
                 long processedCount = m_processor.getCount(CRecursiveXMLDefinition.COUNT_ATTR_TESTED);
                 long unProcessedCount = totalCount - processedCount;
-                ConfigurationTesterDialog attrDialog = new ConfigurationTesterDialog(m_runner, unProcessedCount);
-                if (attrDialog.ShowDialog() == true)
-                {
-                    m_maxCount = attrDialog.selectedCount.count;
-                    m_logFile = attrDialog.logPath;
-                    return true;
-                }
+                return iAskCountAndLog(unProcessedCount);
+            }
+            return false;
+        }
+
+        // The dialogs stay in their own methods, so that API runs never compile a WPF type.
+        private bool iAskCountAndLog(long unProcessedCount)
+        {
+            ConfigurationTesterDialog attrDialog = new ConfigurationTesterDialog(m_runner, unProcessedCount);
+            if (attrDialog.ShowDialog() == true)
+            {
+                m_maxCount = attrDialog.selectedCount.count;
+                m_logFile = attrDialog.logPath;
+                return true;
             }
             return false;
         }
@@ -129,10 +136,15 @@ namespace propertiesManagerWPF.recursiverunner
         {
             if (m_statusGenerator != null)
             {
-                CConfigurationTestResult result = new CConfigurationTestResult(m_runner, m_processedCount, m_succeededPercentage, m_logFile);
-                result.Owner = m_runner.owner;
-                result.ShowDialog();
+                iShowResult();
             }
+        }
+
+        private void iShowResult()
+        {
+            CConfigurationTestResult result = new CConfigurationTestResult(m_runner, m_processedCount, m_succeededPercentage, m_logFile);
+            result.Owner = m_runner.owner;
+            result.ShowDialog();
         }
 
         protected override void iDone()
@@ -140,7 +152,15 @@ namespace propertiesManagerWPF.recursiverunner
             // The changed flag is cleared in both modes; only the interactive run re-activates the
             // owner window.
             m_runner.dtCoupler.clearChangedFlag();
-            if (!m_bAPI && m_runner.owner != null)
+            if (!m_bAPI)
+            {
+                iActivateOwner();
+            }
+        }
+
+        private void iActivateOwner()
+        {
+            if (m_runner.owner != null)
             {
                 m_runner.owner.Activate();
             }

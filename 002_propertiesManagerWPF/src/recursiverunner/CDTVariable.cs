@@ -1,4 +1,3 @@
-using DveDesignTable;
 namespace propertiesManagerWPF.recursiverunner
 {
     class CDTVariable : IVariable

@@ -219,6 +219,7 @@ namespace propertiesManagerWPF.recursiverunner
 
                     m_failedCount = 0;
                     m_processedCount = 0;
+                    m_skipReplaceCount = 0;
 
                     // Must run before any row is saved, because iGetFolderName matches cells
                     // against these ids.

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using propertiesManagerWPF.ContentModel;
 using System.Windows.Controls;
 
 
