@@ -11,7 +11,7 @@ using Def = propertiesManagerWPF.recursiverunner.CRecursiveXMLDefinition;
 namespace propertiesManager.Tests.Runner
 {
     // DesignTable.Instance is one per process: the tests that load it run one at a time.
-    [Collection("DesignTable")]
+    [Collection("DesignTable.Instance")]
     public class RunnerTests : IDisposable
     {
         readonly string m_dir = Directory.CreateTempSubdirectory("runner").FullName;
