@@ -19,8 +19,14 @@ namespace Host
                 case "print-dt":
                     printDesignTable(open(folder));
                     return 0;
+                case "generate":
+                    return RunnerCommands.generate(open(folder));
+                case "test":
+                    if (args.Length < 3 || !long.TryParse(args[1], out long count))
+                        goto default;
+                    return RunnerCommands.test(open(args.Length > 3 ? args[3] : Path.Combine(AppContext.BaseDirectory, "sample")), count, Path.GetFullPath(args[2]));
                 default:
-                    Console.Error.WriteLine("usage: Host print-dt [modelFolder]");
+                    Console.Error.WriteLine("usage: Host print-dt [modelFolder] | generate [modelFolder] | test count logFile.log [modelFolder]");
                     return 1;
             }
         }

@@ -4,110 +4,135 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml;
+using Host;
 using propertiesManagerWPF.recursiverunner;
 using Xunit;
 using Def = propertiesManagerWPF.recursiverunner.CRecursiveXMLDefinition;
 
 namespace propertiesManager.Tests.Runner
 {
-    // DesignTable.Instance is one per process: the tests that load it run one at a time.
+    /// <summary>
+    /// The runner's jobs as the add-in starts them, over a copy of the host stand-in's sample model
+    /// (Length 100/150/200, Width 40/60, hole state U/S; the part number is BR-length-width-state).
+    /// </summary>
     [Collection("DesignTable.Instance")]
     public class RunnerTests : IDisposable
     {
         readonly string m_dir = Directory.CreateTempSubdirectory("runner").FullName;
 
+        public RunnerTests()
+        {
+            foreach (string file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "sample")))
+                File.Copy(file, Path.Combine(m_dir, Path.GetFileName(file)));
+        }
+
         public void Dispose() { Directory.Delete(m_dir, true); }
 
-        static List<XmlElement> Rows(XmlDocument xml)
+        CRecursiveRunner iRunner(Func<SampleModel, IRuleSolver> solver = null)
         {
-            return xml.GetElementById(Def.TABLETAG).ChildNodes.Cast<XmlElement>().ToList();
+            SampleModel model = Program.open(m_dir);
+            return new CRecursiveRunner(model, model, model, solver == null ? new SampleSolver(model) : solver(model));
         }
 
-        static string Cell(XmlElement row, long xid)
+        static List<XmlElement> iRows(CRecursiveRunner runner)
         {
-            return row.ChildNodes.Cast<XmlElement>().First(c => c.GetAttribute(Def.COLUMN_ATTR_ID) == xid.ToString()).GetAttribute(Def.COLUMN_ATTR_VALUE);
+            return runner.xmlDocument.GetElementById(Def.TABLETAG).ChildNodes.Cast<XmlElement>().ToList();
+        }
+
+        // Cells are the driven part number and configuration, then the driving variables (ids 1..3).
+        static string[] iCells(XmlElement row)
+        {
+            return row.ChildNodes.Cast<XmlElement>().Select(c => c.GetAttribute(Def.COLUMN_ATTR_VALUE)).ToArray();
         }
 
         [Fact]
-        public void GenerateGivesEveryCombinationForASingleRowTableAndKeepsItWithTheModel()
+        public void GenerateGivesEveryCombinationAndKeepsTheTableWithTheModel()
         {
-            FakeModel model = FakeModel.SingleRow();
-            CRecursiveRunner runner = model.NewRunner();
+            Assert.Equal(12, iRunner().generatePartNumbers(true));
 
-            Assert.Equal(6, runner.generatePartNumbers(true));
-
-            List<XmlElement> rows = Rows(runner.xmlDocument);
-            Assert.Equal(6, rows.Select(r => Cell(r, 1) + "x" + Cell(r, 2)).Distinct().Count());
-            // the part number is read back from the model for each combination
-            Assert.All(rows, r => Assert.Contains("P-" + Cell(r, 1) + "-" + Cell(r, 2), r.OuterXml));
-            CRecursiveRunner reopened = model.NewRunner();
+            CRecursiveRunner reopened = iRunner();
             Assert.True(reopened.isXmlLoaded);
-            Assert.Equal(6, reopened.getCount(Def.COUNT_ATTR_TOTAL));
+            List<string[]> rows = iRows(reopened).Select(iCells).ToList();
+            Assert.Equal(12, rows.Select(c => string.Join("-", c.Skip(2))).Distinct().Count());
+            Assert.All(rows, c => Assert.Equal("BR-" + string.Join("-", c.Skip(2)), c[0]));
         }
 
         [Fact]
-        public void GenerateGivesARowPerTableRowForAMultipleRowTable()
+        public void GenerateGivesARowPerDesignTableRowWithAConfigurationControl()
         {
-            FakeModel model = FakeModel.MultipleRow();
-            CRecursiveRunner runner = model.NewRunner();
+            CRecursiveRunner runner = iRunner(model => new ConfigurationControl(new SampleSolver(model)));
 
             Assert.Equal(3, runner.generatePartNumbers(true));
-            Assert.Equal(new[] { "A", "B", "C" }, Rows(runner.xmlDocument).Select(r => Cell(r, 999)));
+            Assert.Equal(new[] { "BR-100-40-U,Small", "BR-150-40-U,Medium", "BR-200-60-S,Large" },
+                iRows(runner).Select(r => string.Join(",", iCells(r).Take(2))));
         }
 
         [Fact]
-        public void TestMarksTheRowsTestedAndFailsARowTheModelRefuses()
+        public void TestMarksTheRowsItTestsAndFailsTheOnesTheModelCannotBuild()
         {
-            FakeModel model = FakeModel.SingleRow();
-            CRecursiveRunner runner = model.NewRunner();
-            runner.generatePartNumbers(true);
+            File.AppendAllText(Path.Combine(m_dir, SampleModel.DesignTableFile), "Broken,abc,40,U,BR-abc-40-U,no length\n");
+            CRecursiveRunner runner = iRunner();
+            Assert.Equal(16, runner.generatePartNumbers(true));
             string log = Path.Combine(m_dir, "test.log");
 
-            Assert.Equal(4, runner.testConfigurations(4, log));
-            Assert.Equal(4, Rows(runner.xmlDocument).Count(r => r.HasAttribute(Def.ROW_ATTR_STATUS)));
-            Assert.Equal(7, File.ReadAllLines(log, Encoding.Unicode).Length);
+            Assert.Equal(5, runner.testConfigurations(5, log));
+            Assert.Equal(5, iRows(runner).Count(r => r.HasAttribute(Def.ROW_ATTR_STATUS)));
+            Assert.Equal(17, File.ReadAllLines(log, Encoding.Unicode).Length);
 
-            Assert.Equal(2, runner.testConfigurations(10, log));
-            XmlElement refused = Rows(runner.xmlDocument).Single(r => Cell(r, 1) == "30" && Cell(r, 2) == "6");
-            Assert.Equal(Def.ROW_ATTR_STATUS_FAILED, refused.GetAttribute(Def.ROW_ATTR_STATUS));
-            Assert.Equal(1, model.NewRunner().getCount(Def.COUNT_ATTR_FAILED));
+            Assert.Equal(11, runner.testConfigurations(100, log));
+            Assert.All(iRows(runner), r => Assert.Equal(iCells(r)[2] == "abc" ? Def.ROW_ATTR_STATUS_FAILED : Def.ROW_ATTR_STATUS_SUCCEEDED, r.GetAttribute(Def.ROW_ATTR_STATUS)));
+            Assert.Equal(4, iRunner().getCount(Def.COUNT_ATTR_FAILED));
         }
 
         [Fact]
         public void SaveModelsMakesAFolderPerConfigurationAndSkipsOrReplacesExistingOnes()
         {
-            FakeModel model = FakeModel.SingleRow();
-            CRecursiveRunner runner = model.NewRunner();
+            CRecursiveRunner runner = iRunner();
             runner.generatePartNumbers(true);
             CRecursiveXMLProcessor processor = new CRecursiveXMLProcessor(runner);
             processor.setXmlDocument(runner.xmlDocument);
             Assert.True(processor.initialize());
-            string dest = Path.Combine(m_dir, "models");
-            Directory.CreateDirectory(dest);
+            string dest = Directory.CreateDirectory(Path.Combine(m_dir, "models")).FullName;
 
             processor.saveModels(null, 2, 4, true, dest);
-            string[] folders = Directory.GetDirectories(dest);
-            Assert.Equal(3, folders.Length);
-            string file = Path.Combine(folders[0], "Bracket.part");
+            Assert.Equal(new[] { "Bracket_2_BR-100-40-S", "Bracket_3_BR-100-60-U", "Bracket_4_BR-100-60-S" },
+                Directory.GetDirectories(dest).Select(Path.GetFileName).OrderBy(n => n));
+            string file = Path.Combine(dest, "Bracket_2_BR-100-40-S", "Bracket.model");
             File.WriteAllText(file, "kept");
 
             processor.saveModels(null, 2, 4, true, dest);
             Assert.Equal("kept", File.ReadAllText(file));
             processor.saveModels(null, 2, 4, false, dest);
-            Assert.NotEqual("kept", File.ReadAllText(file));
+            Assert.Contains("Width@Sketch1=40", File.ReadAllText(file));
             Assert.Equal(3, Directory.GetDirectories(dest).Length);
             Assert.Equal(3, processor.getCount(Def.COUNT_ATTR_SAVED));
         }
 
         [Fact]
-        public void AStoredDocumentOfAnotherFormatDoesNotLoad()
+        public void AStoredDocumentOfAnotherFormatIsNotLoaded()
         {
-            FakeModel model = FakeModel.SingleRow();
-            model.stored = Encoding.UTF8.GetBytes("<table id=\"table\"><row/></table>");
-            CRecursiveRunner runner = model.NewRunner();
+            File.WriteAllText(Path.Combine(m_dir, SampleModel.PartNumberXmlFile), "<table id=\"table\"><row/></table>");
+            CRecursiveRunner runner = iRunner();
 
-            Assert.False(new CRecursiveXMLProcessor(runner).load());
             Assert.False(runner.isXmlLoaded);
+            Assert.False(new CRecursiveXMLProcessor(runner).load());
+            Assert.Equal(12, runner.generatePartNumbers(true));
+        }
+
+        /// <summary>
+        /// A property manager whose configuration control (id 999) drives the design table.
+        /// </summary>
+        class ConfigurationControl : IRuleSolver
+        {
+            readonly IRuleSolver m_solver;
+            public ConfigurationControl(IRuleSolver solver) { m_solver = solver; }
+            public bool initialize() { return m_solver.initialize(); }
+            public void clear() { m_solver.clear(); }
+            public List<IVariable> getVariables()
+            {
+                return m_solver.getVariables().Append(new SampleVariable(999, "$CONFIGURATION", new SampleValues())).ToList();
+            }
+            public List<IVariable> solve(IVariable var) { return m_solver.solve(var); }
         }
     }
 }
