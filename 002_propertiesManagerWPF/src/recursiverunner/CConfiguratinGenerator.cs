@@ -107,6 +107,18 @@ namespace propertiesManagerWPF.recursiverunner
                     }
                 }
             }
+
+            // A single-row table gets its driven cells (part numbers) from the model, starting from
+            // the model's own values; a multiple-row table already holds them.
+            if (m_runner.xmlDocument != null && !m_processor.isPartNumberGenerated)
+            {
+                if (!m_runner.designTable.isMultipleCase)
+                {
+                    m_runner.designTable.loadDefaultValues(m_runner.dtCoupler.getDefaultValues());
+                    m_processor.generatePartNumbers(observer);
+                }
+                m_processor.setPartNumberGenerated(true);
+            }
         }
 
         /// <summary>
