@@ -127,7 +127,7 @@ namespace propertiesManagerWPF
             this.placementParent = parentNode;
 
             this.ControlTemplateName = "IconicActionButtonControlTemplate";
-            this.ControlPreviewTemplateName = "IconciActionButtonControlTemplate";
+            this.ControlPreviewTemplateName = "IconicActionButtonControlTemplate";
             this.PropertiesTemplateName = "IconicActionButtonPropertiesTemplate";
         }
         public static PMStyleActionButton AddNewStyleActionButton(PMSheet inputSheet, PMElementNode parentNode)

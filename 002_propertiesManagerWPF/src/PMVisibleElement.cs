@@ -2588,7 +2588,7 @@ namespace propertiesManagerWPF
                     PMRow theRow = m_labelRows[aLabel] as PMRow;
                     bool bDel = iDeleteSplitDataColumn(table, aLabel, theRow);
                     if (!bDel) {
-                        Notify("ValuesGrid");
+                        Notify("valuesGrid");
                     }
                 }
             }
@@ -2719,7 +2719,7 @@ namespace propertiesManagerWPF
             if (duplicateRows.Count > 0 || templateRow != null) {
                 iOnDeleteSplitColumn(theLabel);
 
-                Notify("ValuesGrid");
+                Notify("valuesGrid");
             }
             return true;
         }
