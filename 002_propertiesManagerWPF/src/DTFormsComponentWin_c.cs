@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Media;
 
@@ -23,6 +24,7 @@ namespace propertiesManagerWPF
             InitializeComponent();
             DataContext = propertyManagerWPFAppData.Instance;
             propertyManagerWPFAppData.Instance.CurrentDataStackPanel = dataParentPanel;
+            AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(splitClicked));
         }
 
         public DTFormsComponentWin_c(eCommandType inputCommandType) : this()
@@ -91,11 +93,13 @@ namespace propertiesManagerWPF
         }
 
         /// <summary>
-        /// Takes the element and its subtree out of the window and out of the tree. A selection
-        /// inside it is cleared first.
+        /// Takes the element and its subtree out of the tree and then out of the window, and clears
+        /// a selection inside it. The tree keeps an element others depend on, and so does the window.
         /// </summary>
         public void deletePMC(PMElementNode node)
         {
+            if (node.RemoveElementNode().Count > 0)
+                return;
             PMVisibleElement element = node as PMVisibleElement;
             if (element != null)
             {
@@ -111,7 +115,6 @@ namespace propertiesManagerWPF
                     break;
                 }
             }
-            node.RemoveElementNode();
         }
 
         /// <summary>
@@ -192,6 +195,18 @@ namespace propertiesManagerWPF
             PMVisibleElement selected = propertyManagerWPFAppData.Instance.CurrentSelection as PMVisibleElement;
             if (selected != null && !(selected is PMSheet))
                 deletePMC(selected);
+        }
+
+        /// <summary>
+        /// The split button of a numeric data-parent label ("AnimatedButton" of NumericEditableLabel)
+        /// splits that range in the values grid of the selected element, shown in the properties pane.
+        /// </summary>
+        private void splitClicked(object sender, RoutedEventArgs e)
+        {
+            PMVisibleElement selected = propertyManagerWPFAppData.Instance.CurrentSelection as PMVisibleElement;
+            FrameworkElement button = e.OriginalSource as FrameworkElement;
+            if (selected != null && button != null && button.Name == "AnimatedButton")
+                selected.splitRange(button, e);
         }
 
         private void tabs_SelectionChanged(object sender, SelectionChangedEventArgs e)

@@ -1295,11 +1295,16 @@ namespace propertiesManagerWPF
                 PMTable parentTable = this.sheet.GetIdElement(this.valuesLookup.table) as PMTable;
                 PMRow splitTableRow = parentTable.rows[splitRow-1] as PMRow;
 
-                splitColumns(parentTable, splitTableRow, parentIndex);
+                iSplitRow(parentTable, splitTableRow, parentIndex);
             }
 
         }
 
+
+        protected virtual void iSplitRow(PMTable splitTable, PMRow splitRow, int parentIndex)
+        {
+            splitColumns(splitTable, splitRow, parentIndex);
+        }
 
         /// <summary>
         /// Splits a row into two halves on parentNode's range at the midpoint, e.g. 1-10 gives

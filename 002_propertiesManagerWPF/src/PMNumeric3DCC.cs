@@ -170,6 +170,33 @@ namespace propertiesManagerWPF
             return iPMNumeric3DCC;
         }
         public delegate void splitDelegate(PMTable splitTable, PMRow splitRow, string startMax, string endMin, string oldMin, string oldMax);
+        private int m_splitParentIndex;
+        /// <summary>
+        /// A 3DCC numeric asks where its data parent's range is split: PMMessageBox shows the row's
+        /// min and max and hands the typed end of the first part and start of the second to splitAt.
+        /// </summary>
+        protected override void iSplitRow(PMTable splitTable, PMRow splitRow, int parentIndex)
+        {
+            m_splitParentIndex = parentIndex;
+            string parentId = (CurrentDataParentList[parentIndex] as PMElementNode).id;
+            PMMessageBox splitBox = new PMMessageBox(new splitDelegate(splitAt), splitTable, splitRow,
+                splitRow.getCellValue(parentId + "_min"), splitRow.getCellValue(parentId + "_max"));
+            splitBox.ShowDialog();
+        }
+        /// <summary>
+        /// Splits the row as splitColumns does, then gives the two new rows the typed bounds.
+        /// </summary>
+        public void splitAt(PMTable splitTable, PMRow splitRow, string startMax, string endMin, string oldMin, string oldMax)
+        {
+            string parentId = (CurrentDataParentList[m_splitParentIndex] as PMElementNode).id;
+            int rowIndex = System.Math.Max(0, splitTable.getRowIndex(splitRow));
+            if (splitColumns(splitTable, splitRow, m_splitParentIndex))
+            {
+                (splitTable.rows[rowIndex] as PMRow).getCell(parentId + "_max").theValue = startMax;
+                (splitTable.rows[rowIndex + 1] as PMRow).getCell(parentId + "_min").theValue = endMin;
+                Notify("valuesGrid");
+            }
+        }
         #region Current Data
         /// <summary>
         /// Lists the elements that come before this one, in page order, as candidate parents. The
