@@ -151,14 +151,24 @@ namespace propertiesManagerWPF
         }
 
         /// <summary>
-        /// Tunnels through every control under the mouse, so the innermost element is selected
-        /// last and stays selected.
+        /// The press tunnels through the controls of every element around the mouse; only the
+        /// innermost element's control, the first one up from the pressed part, selects.
         /// </summary>
         public void selectObject(object sender, MouseButtonEventArgs e)
         {
+            DependencyObject hit = e.OriginalSource as DependencyObject;
+            while (hit != null && !isElementControl(hit))
+                hit = hit is Visual ? VisualTreeHelper.GetParent(hit) : LogicalTreeHelper.GetParent(hit);
             PMElementNode element = (sender as ContentControl).Content as PMElementNode;
-            if (element != null && propertyManagerWPFAppData.Instance.CurrentSelection != element)
+            if (hit == sender && propertyManagerWPFAppData.Instance.CurrentSelection != element)
                 propertyManagerWPFAppData.Instance.CurrentSelection = element;
+        }
+
+        private static bool isElementControl(DependencyObject anObject)
+        {
+            ContentControl control = anObject as ContentControl;
+            PMVisibleElement element = control == null ? null : control.Content as PMVisibleElement;
+            return element != null && element.uiElement == control;
         }
 
         /// <summary>
