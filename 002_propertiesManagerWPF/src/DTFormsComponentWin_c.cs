@@ -161,7 +161,11 @@ namespace propertiesManagerWPF
                 hit = hit is Visual ? VisualTreeHelper.GetParent(hit) : LogicalTreeHelper.GetParent(hit);
             PMElementNode element = (sender as ContentControl).Content as PMElementNode;
             if (hit == sender && propertyManagerWPFAppData.Instance.CurrentSelection != element)
+            {
                 propertyManagerWPFAppData.Instance.CurrentSelection = element;
+                // with the focus, Delete reaches keyboardCommands
+                (sender as UIElement).Focus();
+            }
         }
 
         private static bool isElementControl(DependencyObject anObject)
