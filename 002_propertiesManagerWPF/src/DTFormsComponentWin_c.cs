@@ -266,6 +266,9 @@ namespace propertiesManagerWPF
             {
                 editPanel.Children.Add(child.uiElement);
                 child.currentPanel = editPanel;
+                // as the container loaders do for their children
+                if (child is PMVisibleElementWithIcon)
+                    child.editPanelLoadIcon(editPanel, null);
             }
             Panel previewPanel = findInnerPanel(page.previewUIElement);
             if (!(page is PMPage3DCC) && previewPanel != null && (child.previewUIElement as FrameworkElement).Parent == null)
