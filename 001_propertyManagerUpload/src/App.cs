@@ -12,7 +12,8 @@ namespace propertyManagerUpload
 
         public static int Main(string[] args)
         {
-            if (args.Length != 6)
+            int supplierId = 0;
+            if (args.Length != 6 || !Int32.TryParse(args[4], out supplierId))
             {
                 Console.Error.WriteLine("usage: propertyManagerUpload <version> <file> <loginSession> <catalogName> <supplierId> <userId>");
                 return 2;
@@ -30,7 +31,7 @@ namespace propertyManagerUpload
                 Console.WriteLine("error: " + e.Message);
                 return 1;
             }
-            uploadWorker_c worker = new uploadWorker_c(args[2], args[3], Int32.Parse(args[4]), args[5], args[1]);
+            uploadWorker_c worker = new uploadWorker_c(args[2], args[3], supplierId, args[5], args[1]);
             Console.CancelKeyPress += (sender, e) => { e.Cancel = true; worker.CancelAsync(); };
             return upload(worker);
         }

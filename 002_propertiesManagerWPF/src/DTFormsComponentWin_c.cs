@@ -1,3 +1,4 @@
+using System.Collections.Specialized;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
@@ -25,6 +26,8 @@ namespace propertiesManagerWPF
             DataContext = propertyManagerWPFAppData.Instance;
             propertyManagerWPFAppData.Instance.CurrentDataStackPanel = dataParentPanel;
             AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler(splitClicked));
+            AllowDrop = true;
+            AddHandler(DragDrop.DropEvent, new DragEventHandler(dropObject));
         }
 
         public DTFormsComponentWin_c(eCommandType inputCommandType) : this()
@@ -94,12 +97,24 @@ namespace propertiesManagerWPF
 
         /// <summary>
         /// Takes the element and its subtree out of the tree and then out of the window, and clears
-        /// a selection inside it. The tree keeps an element others depend on, and so does the window.
+        /// a selection inside it. Elements that depend on it lose it as their visibility or data
+        /// parent first, as PMRadioButton does for its children.
         /// </summary>
         public void deletePMC(PMElementNode node)
         {
-            if (node.RemoveElementNode().Count > 0)
-                return;
+            OrderedDictionary dependants = node.RemoveElementNode();
+            if (dependants.Count > 0)
+            {
+                foreach (PMVisibleElement dependant in dependants.Values)
+                {
+                    if (dependant.visibilityParent == node)
+                        dependant.CurrentVisibilityParent = null;
+                    else if (dependant.CurrentDataParentList.Contains(node.id))
+                        PropertyManagerCurrentDataParent.RemoveParent(dependant, node as PMVisibleElement);
+                }
+                if (node.RemoveElementNode().Count > 0)
+                    return;
+            }
             PMVisibleElement element = node as PMVisibleElement;
             if (element != null)
             {
@@ -158,7 +173,7 @@ namespace propertiesManagerWPF
         {
             DependencyObject hit = e.OriginalSource as DependencyObject;
             while (hit != null && !isElementControl(hit))
-                hit = hit is Visual ? VisualTreeHelper.GetParent(hit) : LogicalTreeHelper.GetParent(hit);
+                hit = parentOf(hit);
             PMElementNode element = (sender as ContentControl).Content as PMElementNode;
             if (hit == sender && propertyManagerWPFAppData.Instance.CurrentSelection != element)
             {
@@ -175,11 +190,68 @@ namespace propertiesManagerWPF
             return element != null && element.uiElement == control;
         }
 
+        private static DependencyObject parentOf(DependencyObject part)
+        {
+            return part is Visual ? VisualTreeHelper.GetParent(part) : LogicalTreeHelper.GetParent(part);
+        }
+
         /// <summary>
-        /// The designer places elements through the tree, not by dragging, so a move does nothing.
+        /// Moving the mouse with the left button held on the selected element (not the sheet)
+        /// drags that element; dropObject places it. A drag in a text box is the text box's.
         /// </summary>
         public void moveObject(object sender, MouseEventArgs e)
         {
+            PMVisibleElement element = (sender as ContentControl).Content as PMVisibleElement;
+            if (e.LeftButton != MouseButtonState.Pressed || element is PMSheet || element != propertyManagerWPFAppData.Instance.CurrentSelection)
+                return;
+            for (DependencyObject part = e.OriginalSource as DependencyObject; part != null && part != sender; part = parentOf(part))
+            {
+                if (part is TextBoxBase)
+                    return;
+            }
+            DragDrop.DoDragDrop(sender as DependencyObject, new DataObject(typeof(PMVisibleElement), element), DragDropEffects.Move);
+            e.Handled = true;
+        }
+
+        /// <summary>
+        /// A dragged element dropped on another element with the same placement parent takes that
+        /// element's place in the tree, the XML and the parent's panels; other drops change nothing.
+        /// </summary>
+        private void dropObject(object sender, DragEventArgs e)
+        {
+            PMVisibleElement dragged = e.Data.GetData(typeof(PMVisibleElement)) as PMVisibleElement;
+            PMElementNode parent = dragged == null ? null : dragged.placementParent as PMElementNode;
+            DependencyObject hit = e.OriginalSource as DependencyObject;
+            while (hit != null && !(isElementControl(hit) && ((hit as ContentControl).Content as PMElementNode).placementParent == parent))
+                hit = parentOf(hit);
+            PMElementNode target = hit == null ? null : (hit as ContentControl).Content as PMElementNode;
+            if (parent == null || target == null || target == dragged)
+                return;
+            int index = parent.GetPlacementChildIndex(target.id);
+            parent.placementChildList.Remove(dragged.id);
+            parent.placementChildList.Insert(index, dragged.id, dragged);
+            PMElementNode.ReorderXml(parent);
+            PMVisibleElement page = parent as PMVisibleElement;
+            if (page != null && isWindowFilled(page))
+            {
+                foreach (PMElementNode child in page.placementChildList.Values)
+                {
+                    PMVisibleElement visChild = child as PMVisibleElement;
+                    if (visChild == null)
+                        continue;
+                    removeFromPanel(visChild.uiElement);
+                    removeFromPanel(visChild.previewUIElement);
+                    if (page is PMPage3DCC)
+                    {
+                        removeFromPanel(visChild.preview3DCCUIElement);
+                        preview3DCCPanel.Children.Add(visChild.preview3DCCUIElement);
+                    }
+                }
+                loadChildrenIntoPage(page);
+            }
+            else
+                clearGenerateUIAndLoad(parent);
+            e.Handled = true;
         }
 
         /// <summary>
@@ -189,7 +261,7 @@ namespace propertiesManagerWPF
         {
             if (e.Key == Key.Delete && !(e.OriginalSource is TextBox))
             {
-                deleteSelection();
+                deleteElement(propertyManagerWPFAppData.Instance.CurrentSelection as PMVisibleElement);
                 e.Handled = true;
             }
         }
@@ -199,16 +271,16 @@ namespace propertiesManagerWPF
             ContextMenu menu = new ContextMenu();
             MenuItem deleteItem = new MenuItem();
             deleteItem.Header = FindResource("deleteControlText");
-            deleteItem.Click += (sender, e) => deleteSelection();
+            // the menu's own element, which need not be the selection
+            deleteItem.Click += (sender, e) => deleteElement((menu.PlacementTarget as ContentControl).Content as PMVisibleElement);
             menu.Items.Add(deleteItem);
             return menu;
         }
 
-        private void deleteSelection()
+        private void deleteElement(PMVisibleElement element)
         {
-            PMVisibleElement selected = propertyManagerWPFAppData.Instance.CurrentSelection as PMVisibleElement;
-            if (selected != null && !(selected is PMSheet))
-                deletePMC(selected);
+            if (element != null && !(element is PMSheet))
+                deletePMC(element);
         }
 
         /// <summary>

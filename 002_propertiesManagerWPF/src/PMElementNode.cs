@@ -112,13 +112,15 @@ namespace propertiesManagerWPF
             get { return m_xId; }
             set
             {
-                if (sheet != null && !string.IsNullOrEmpty(m_xId) && sheet.xIdElements[m_xId] == this)
-                    sheet.xIdElements.Remove(m_xId);
+                // A sheet is its own registry, also before its sheet is set.
+                PMSheet registry = sheet ?? this as PMSheet;
+                if (registry != null && !string.IsNullOrEmpty(m_xId) && registry.xIdElements[m_xId] == this)
+                    registry.xIdElements.Remove(m_xId);
                 m_xId = value;
                 if (xmlElement != null)
                     xmlElement.SetAttribute("xId", value);
-                if (sheet != null && !string.IsNullOrEmpty(value) && !sheet.xIdElements.Contains(value))
-                    sheet.xIdElements.Add(value, this);
+                if (registry != null && !string.IsNullOrEmpty(value) && !registry.xIdElements.Contains(value))
+                    registry.xIdElements.Add(value, this);
             }
         }
 

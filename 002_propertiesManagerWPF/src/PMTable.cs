@@ -66,14 +66,8 @@ namespace propertiesManagerWPF
             {
                 return false;
             }
-            string originalId = id;
+            // The id setter re-keys the node in the sheet and in its parent's placement list.
             id = newTableId;
-            // Parent and sheet lists are keyed by id, so the old key must be removed before the
-            // node is re-added under the new id.
-            sheet.RemoveIdElement(originalId);
-            (this.placementParent as PMElementNode).RemovePlacementChild(originalId);
-            sheet.AddIdElement(this);
-            (this.placementParent as PMElementNode).AddPlacementChild(this);
             // Filters, get-values and lookups that refer to this table are re-pointed at the new
             // id.
             for(int i = 0; i < this.referenceChildList.Count; i++)

@@ -53,6 +53,12 @@ namespace propertiesManager.Tests.Upload
         }
 
         [Fact]
+        public void SupplierIdNotAWholeNumberEndsWithTheUsage()
+        {
+            Assert.Equal(2, App.Main(new[] { "2024", "model.prt", Guid.NewGuid().ToString(), "catalog", "seven", "user" }));
+        }
+
+        [Fact]
         public void LoginSessionNotAGuidFailsBeforeSending()
         {
             string file = m_portal.makeFile("part3.prt", 10);
