@@ -230,7 +230,7 @@ namespace propertiesManagerWPF
                     {
                         theLookup.table = "DesignTable";
                         var lookupColumn = PMColumnLookup.AddNewColumnLookup(iPMSheet, theLookup);
-                        lookupColumn.name = Regex.Replace(destination, "[^\\w-]+", "");
+                        lookupColumn.name = dicColId2[theControl.id + "_col"];
                     }
                     else
                     {
@@ -253,7 +253,7 @@ namespace propertiesManagerWPF
                             if (isTableRowDef)
                             {
                                 theFilter.table = "DesignTable";
-                                theFilter.column = Regex.Replace(element.destination, "[^\\w-]+", "");
+                                theFilter.column = dicColId2[element.id + "_col"];
                             }
                             else
                             {
