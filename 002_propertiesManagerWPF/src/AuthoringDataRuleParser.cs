@@ -45,9 +45,9 @@ namespace propertiesManagerWPF {
         #region Private methods
         //swx express SwxFilter("Data", "Ply1Name", "=", SwxRuleValue(PLY1)), convert it to pm expression, return its xmlelement
         private XmlElement iParseSwxFilter(string swxFilter) {
-            // The op group accepts only word characters, so symbolic operators such as "=" never
-            // match this pattern.
-            string pattern = "^SwxFilter\\(\"(?<table>\\w*)\", \"(?<column>\\w*)\", \"(?<op>\\w*)\", (?<value>\\w*)\\)$";
+            // The op group accepts any characters except a double quote, so symbolic operators such
+            // as "=" match this pattern.
+            string pattern = "^SwxFilter\\(\"(?<table>\\w*)\", \"(?<column>\\w*)\", \"(?<op>[^\"]*)\", (?<value>\\w*(?:\\(\\w*\\))?)\\)$";
             Match match = Regex.Match(swxFilter, pattern);
             if (!match.Success) {
                 return null;
