@@ -194,6 +194,7 @@ namespace propertiesManagerWPF
             if (myValueLookup.table == null || myValueLookup.table == "")
             {
                 holdingTable = PMTable.AddNewTable(sheet, sheet.tables);
+                myValueLookup.table = holdingTable.id;
                 if (addDT)
                 {
                     if (holdingTableDT == null)
@@ -561,13 +562,12 @@ namespace propertiesManagerWPF
             }
             if (origBorder != null)
             {
-                int row = Grid.GetRow(origBorder);
                 int col2 = Grid.GetColumn(origBorder);
 
                 PMTable columnTable = (PMTable)sheet.GetIdElement(valuesLookup.table);
-                // The grid row of the border is used as the table row index, which holds only
-                // while no rows were skipped as duplicates when the grid was built.
-                PMRow oldRow = columnTable.rows[row] as PMRow;
+                // The table row is the one recorded for this label when the grid was built, so
+                // rows skipped as duplicates do not shift it.
+                PMRow oldRow = m_labelRows[tempLabel] as PMRow;
                 splitColumns(columnTable, oldRow, CurrentDataParentList[index] as PMVisibleElement);
             }
         }
