@@ -321,8 +321,8 @@ namespace propertiesManagerWPF {
         }
 
         /// <summary>
-        /// Offers elements that come before this one on each page, so a parent can never be a later
-        /// element or the element itself.
+        /// Offers elements that come before this one, so a parent can never be a later element or
+        /// the element itself.
         /// </summary>
         private List<ParentListOptions> getPossibleParents(bool isData) {
             List<ParentListOptions> visiblePMNumericParents = new List<ParentListOptions>();
@@ -332,9 +332,9 @@ namespace propertiesManagerWPF {
             foreach (PMElementNode parentPage in sheet.placementChildList.Values) {  //the list of apply, save , etc
                 if (parentPage is PMPage || parentPage is PMPage3DCC || parentPage is PMPreviewPage) {
                     foreach (PMElementNode element in parentPage.placementChildList.Values) {//for every page
-                        // break leaves only the page holding this element; later pages are still
-                        // scanned.
-                        if (element == this) { break; }   //don't show things below item itself..don't alow seem circular dependency
+                        // Returning here ends the scan, so later elements and pages are not
+                        // offered.
+                        if (element == this) { return visiblePMNumericParents; }   //don't show things below item itself..don't alow seem circular dependency
                         if (element is PMVisibleElement) { //potential parent
                             // Numeric 3DCC elements are offered only as data parents, never as
                             // visibility parents.
