@@ -506,14 +506,17 @@ namespace propertiesManagerWPF
                         {
                             string theValue = "";
                             // When the named column is missing, stringConvertor's map supplies an
-                            // alternate column name. The cell may still be null and is added
-                            // anyway.
+                            // alternate column name. The cell may still be null and is then
+                            // skipped.
                             if (stringConvertor.tryGetValueInMap(valuesLookup.column, ref theValue))
                             {
                                 cell = theRow.getCell(theValue);
                             }
                         }
-                        orderedDictionary.Add(cell, "theValue");
+                        if (cell != null)
+                        {
+                            orderedDictionary.Add(cell, "theValue");
+                        }
                     }
                 }
                 return orderedDictionary;
