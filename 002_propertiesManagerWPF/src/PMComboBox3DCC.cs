@@ -530,9 +530,8 @@ namespace propertiesManagerWPF
             XmlElement ruleElement =
                 xmlDocument.CreateElement("rule");
             rule_defElement.AppendChild(ruleElement);
-            // valuesLookup is dereferenced here without the null check used for display_data
-            // above.
-            if (valuesLookup.rules != null)
+            // valuesLookup is checked for null here as for display_data above.
+            if ((valuesLookup != null) && (valuesLookup.rules != null))
             {
                 valuesLookup.resolveComboRules3DCC(ruleElement);
             }
