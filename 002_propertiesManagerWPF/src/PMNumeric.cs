@@ -829,15 +829,18 @@ namespace propertiesManagerWPF
                 this.m_valuesGrid.Children.Add(rowSpacer);
 
                 //setup grid row
+                this.m_valuesGrid.RowDefinitions.Add(new RowDefinition());
                 addRangeRow();
 
                 //setup grid columns
                 ColumnDefinition infoCol = new ColumnDefinition();
                 ColumnDefinition emptyArea = new ColumnDefinition();
                 ColumnDefinition valuesCol = new ColumnDefinition();
+                ColumnDefinition incCol = new ColumnDefinition();
                 this.m_valuesGrid.ColumnDefinitions.Add(infoCol);
                 this.m_valuesGrid.ColumnDefinitions.Add(emptyArea);
                 this.m_valuesGrid.ColumnDefinitions.Add(valuesCol);
+                this.m_valuesGrid.ColumnDefinitions.Add(incCol);
 
                 //Create Column Headers
                 TextBox stateTextBox = new TextBox(), minTextBox = new TextBox(), maxTextBox = new TextBox();
@@ -1030,14 +1033,14 @@ namespace propertiesManagerWPF
         }
 
         /// <summary>
-        /// Writes the old text back both to the box and to its bound item. The bound item is cast
-        /// to PMColumn, so a box bound to this element gets a null from the cast.
+        /// Writes the old text back both to the box and to its bound item. A box bound to this
+        /// element gets the old text back through its own binding.
         /// </summary>
         public void revertValue(TextBox senderBox, string oldValue)
         {
             senderBox.Text = oldValue;
             BindingExpression bindingExpression = senderBox.GetBindingExpression(TextBox.TextProperty);
-            if (bindingExpression != null)
+            if (bindingExpression != null && bindingExpression.DataItem is PMColumn)
             {
                 (bindingExpression.DataItem as PMColumn).theValue = oldValue;
             }
@@ -1208,8 +1211,6 @@ namespace propertiesManagerWPF
         {
             if (e.DataObject.GetDataPresent(typeof(string)))
             {
-                PMTable parentTable = this.sheet.GetIdElement(this.valuesLookup.table) as PMTable;
-
                 //Get rect on paste
                 TextBox focusBox = (sender as TextBox);
                 int startRow = Grid.GetRow(focusBox);
@@ -1238,13 +1239,14 @@ namespace propertiesManagerWPF
                     for (int colIdx = 0; colIdx < vals.Length; colIdx++)
                     {
                         int colPos = colIdx + startCol;
+                        int cellRow = rowPos;
                         while(colPos > 0 && colPos > m_valuesGrid.ColumnDefinitions.Count - 1)
                         {
-                            colPos = m_valuesGrid.ColumnDefinitions.Count - 1;
-                            rowPos++;
+                            colPos -= m_valuesGrid.ColumnDefinitions.Count - 1;
+                            cellRow++;
                         }
                         
-                        UIElement tempCell = getChildAt(rowPos, colPos, m_valuesGrid);
+                        UIElement tempCell = getChildAt(cellRow, colPos, m_valuesGrid);
 
                         if(tempCell != null)
                         (tempCell as TextBox).Text = vals[colIdx];
