@@ -200,8 +200,8 @@ namespace propertiesManagerWPF
         #region Current Data
         /// <summary>
         /// Lists the elements that come before this one, in page order, as candidate parents. The
-        /// first entry is always an empty option. The scan of a page stops at this element, so
-        /// later elements are never offered. Labels are excluded. Other numeric 3DCC elements are
+        /// first entry is always an empty option. The scan stops at this element, so later
+        /// elements are never offered. Labels are excluded. Other numeric 3DCC elements are
         /// offered only when isData is true.
         /// </summary>
         private List<ParentListOptions> getPossibleParents(bool isData)
@@ -217,10 +217,9 @@ namespace propertiesManagerWPF
                 {
                     foreach (PMElementNode jElement in iNode.placementChildList.Values)
                     {
-                        // The break ends only the scan of the current page; later pages are still
-                        // scanned.
+                        // Reaching this element ends the whole scan; later pages are not scanned.
                         if (jElement == this)
-                            break;
+                            return listOptions;
                         if (jElement is PMVisibleElement && (isData || !(jElement is PMNumeric3DCC)) && !(jElement is PMLabel))
                         {
                             ParentListOptions option = new ParentListOptions();
