@@ -188,6 +188,7 @@ namespace propertiesManagerWPF
 
             hasTab = element.GetAttribute("hasTab");
             tabName = element.GetAttribute("tabName");
+            tabTitle = element.GetAttribute("tabTitle");
 
             ControlTemplateName = "PageControlTemplate";
             ControlPreviewTemplateName = "PageControlTemplate";
