@@ -152,6 +152,12 @@ namespace propertiesManagerWPF
                         copyFilters(this, theRuleSet, j, false, true, "");
                     } // if Max || Min
                 } // for
+                if (!prevWasDup)
+                {
+                    PMRulesSet theLastRuleSet = PMRulesSet.AddNewRulesSet(sheet, this);
+                    theLastRuleSet.join = join;
+                    copyFilters(this, theLastRuleSet, filterCount, false, true, "");
+                }
                 // Runs backwards because RemoveElementNode shrinks placementChildList while the
                 // loop is running; only the original filters are removed and the new rule sets
                 // stay.
