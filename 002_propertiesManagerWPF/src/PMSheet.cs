@@ -284,6 +284,9 @@ namespace propertiesManagerWPF
             if (!usedTables.Contains("DesignTable"))
             {
                 usedTables.Add("DesignTable");
+            }
+            if (!usedTables.Contains("DesignTable_dataBehind"))
+            {
                 usedTables.Add("DesignTable_dataBehind");
             }
             // Runs backwards because RemoveElementNode shrinks the child list during the loop.
