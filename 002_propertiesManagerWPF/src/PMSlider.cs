@@ -102,10 +102,15 @@ namespace propertiesManagerWPF
       set
       {
         string theNumber = value;
+        // A missing tickCount attribute gives an empty string, which is not a number, so the
+        // current value is kept; null gives 0.
+        int parsed = 0;
+        if (theNumber != null && !int.TryParse(theNumber, out parsed))
+        {
+          return;
+        }
         xmlElement.SetAttribute("tickCount", value);
-        // A missing tickCount attribute gives an empty string, which Convert.ToInt32 rejects with
-        // an exception; null gives 0.
-        m_tickCount = Convert.ToInt32(theNumber);
+        m_tickCount = parsed;
       }
     }
     #endregion actual properties
