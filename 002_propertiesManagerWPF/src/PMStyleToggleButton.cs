@@ -89,11 +89,12 @@ namespace propertiesManagerWPF
             {
                 this.xId = this.sheet.ConvertId(this.name, this.id, "StyleToggleButtonName");
             }
+            string storedTooltip = element.GetAttribute("tooltip");
             this.buttonType = element.GetAttribute("buttonType");
             this.down = element.GetAttribute("isChecked");
-            // The tooltip is loaded after buttonType, so a stored tooltip overrides the pin
-            // default.
-            this.tooltip = element.GetAttribute("tooltip");
+            // The tooltip is read before buttonType and set after it, so a stored tooltip
+            // overrides the pin default.
+            this.tooltip = storedTooltip != "" ? storedTooltip : element.GetAttribute("tooltip");
             setTemplates(this.buttonType);
         }
         protected PMStyleToggleButton(PMSheet inputSheet, PMElementNode parentNode)
