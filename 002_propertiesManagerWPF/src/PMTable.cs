@@ -513,7 +513,7 @@ namespace propertiesManagerWPF
                     PMRow dRow = this.rows[j] as PMRow;
                     if (PMRow.equalRows(localRow, dRow, theElement.CurrentDataParentList, true))
                     {
-                        lastIndex = i+1;
+                        lastIndex = j+1;
                         found = true;
                         break;
                     }
