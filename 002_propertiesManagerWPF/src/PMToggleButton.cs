@@ -12,8 +12,8 @@ namespace propertiesManagerWPF
         private string m_buttonStyle;
         /// <summary>
         /// Assignment order matters here. id must come before name for ConvertId. buttonStyle must
-        /// be read after buttonType, because the buttonType setter overwrites buttonStyle with a
-        /// fixed value.
+        /// be read before buttonType and assigned after it, because the buttonType setter
+        /// overwrites buttonStyle with a fixed value.
         /// </summary>
         public PMToggleButton(XmlElement element, PMSheet inputSheet)
         {
@@ -26,8 +26,9 @@ namespace propertiesManagerWPF
             {
                 xId = sheet.ConvertId(name, id, "ToggleButtonName");
             }
+            var savedButtonStyle = element.GetAttribute("buttonStyle");
             buttonType = element.GetAttribute("buttonType");
-            buttonStyle = element.GetAttribute("buttonStyle");
+            buttonStyle = savedButtonStyle;
             // The XML attribute for the checked state is "isChecked", while the property is named
             // down.
             down = element.GetAttribute("isChecked");
