@@ -597,10 +597,11 @@ namespace propertiesManagerWPF
                         if (filterCount == 1)
                         {
                             ruleText = filter.resolveCombo3DCC();
-                            // break leaves only the current rule set's filter loop. Later rule
-                            // sets are still visited.
+                            // With join "none" only the first filter is used. Later rule sets
+                            // are skipped as well.
                             if (this.rules.join == "none")
                             {
+                                indexSet = loopTo;
                                 break;
                             }
                         }
