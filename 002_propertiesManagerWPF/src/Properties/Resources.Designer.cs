@@ -14,7 +14,7 @@ namespace propertiesManagerWPF.Properties {
         public static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if ((_resMgr == null)) {
-                    _resMgr = new global::System.Resources.ResourceManager("Resources", typeof(Resources).Assembly);
+                    _resMgr = new global::System.Resources.ResourceManager("propertiesManagerWPF.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return _resMgr;
             }
