@@ -186,20 +186,26 @@ namespace propertiesManagerWPF
                             if (theParent == inputParent)
                             {
                                 updateCurrentDataParentList(inputChild, inputParent, null, null, null);
-                                appData.CurrentSelection.Notify("DataParentButtonVisibility");
-                                appData.CurrentSelection.Notify("AddDataParentControlButtonEnabled");
+                                if (appData.CurrentSelection != null)
+                                {
+                                    appData.CurrentSelection.Notify("DataParentButtonVisibility");
+                                    appData.CurrentSelection.Notify("AddDataParentControlButtonEnabled");
+                                }
                             }
                         }
                     }
-                    else
+                    else if (inputParent == null)
                     {
                         // Remove all parents
                         for (int i = inputChild.CurrentDataParentList.Count - 1; i >= 0; i--)
                         {
                             PMVisibleElement theParent = inputChild.CurrentDataParentList[i] as PMVisibleElement;
                             updateCurrentDataParentList(inputChild, theParent, null, null, null);
-                            appData.CurrentSelection.Notify("DataParentButtonVisibility");
-                            appData.CurrentSelection.Notify("AddDataParentControlButtonEnabled");
+                            if (appData.CurrentSelection != null)
+                            {
+                                appData.CurrentSelection.Notify("DataParentButtonVisibility");
+                                appData.CurrentSelection.Notify("AddDataParentControlButtonEnabled");
+                            }
                         }
                         if (inputParent != null)
                         {
