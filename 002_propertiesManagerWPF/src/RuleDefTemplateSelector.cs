@@ -43,9 +43,13 @@ namespace propertiesManagerWPF
 
         public override DataTemplate SelectTemplate(object item, DependencyObject container)
         {
-	        // Anything that is not a RuleDef, including null, leaves val null, so the DisplayType
-	        // check below throws a NullReferenceException.
+	        // Anything that is not a RuleDef, including null, leaves val null and is handed
+	        // to the base selector.
 	        RuleDef val = item as RuleDef;
+	        if (val == null)
+	        {
+	            return base.SelectTemplate(item, container);
+	        }
 
 	        // The combo template is the default, so display types added to the enum later are
 	        // shown as drop-down lists.
