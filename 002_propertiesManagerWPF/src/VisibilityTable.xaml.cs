@@ -97,6 +97,7 @@ namespace propertiesManagerWPF
             if (CurrentControl != null)
             {
                 visibilityGrid.Children.Clear();
+                visibilityGrid.RowDefinitions.Clear();
 
                 // build grid header
                 RowDefinition rd = new RowDefinition();
