@@ -279,8 +279,8 @@ namespace propertiesManagerWPF
             }
         }
         /// <summary>
-        /// Precondition: CurrentSelection must be a non-null PMVisibleElement, because the last
-        /// step calls through an as-cast.
+        /// Precondition: CurrentSelection must be non-null, because the Show getters dereference
+        /// it. The data parent panel is filled only for a PMVisibleElement.
         /// </summary>
         public void NotifyAll()
         {
@@ -291,7 +291,11 @@ namespace propertiesManagerWPF
             Notify("ShowDataGrid");
             Notify("ShowVisibilityParent");
             Notify("ShowDTVariable");
-            (CurrentSelection as PMVisibleElement).FillDataParentStackPanel();
+            PMVisibleElement visibleSelection = CurrentSelection as PMVisibleElement;
+            if (visibleSelection != null)
+            {
+                visibleSelection.FillDataParentStackPanel();
+            }
         }
 
         public StackPanel CurrentDataStackPanel
