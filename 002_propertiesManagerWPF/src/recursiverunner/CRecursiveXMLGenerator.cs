@@ -99,7 +99,7 @@ namespace propertiesManagerWPF.recursiverunner
                 // Driven variables are listed when they are configuration-type or have a non-empty
                 // dtname; iAddRow applies the same test, so header controls and row columns stay
                 // aligned. Change both together.
-                if (CDTVariable.variableType_e.DVT_CONFIGURATION == var.type || var.dtname().Length > 0)
+                if (CDTVariable.variableType_e.DVT_CONFIGURATION == var.type || !string.IsNullOrEmpty(var.dtname()))
                 {
                     XmlElement controlNode = m_xmlDocument.CreateElement(CRecursiveXMLDefinition.CONTROLTAG);
                     controlNode.SetAttribute(CRecursiveXMLDefinition.CONTROL_ATTR_CONTROLID, var.id().ToString());
@@ -127,7 +127,7 @@ namespace propertiesManagerWPF.recursiverunner
             // them apart by the missing driven attribute.
             foreach (CDTVariable var in drivingVars)
             {
-                if (var.dtname().Length > 0)
+                if (!string.IsNullOrEmpty(var.dtname()))
                 {
                     XmlElement controlNode = m_xmlDocument.CreateElement(CRecursiveXMLDefinition.CONTROLTAG);
                     controlNode.SetAttribute(CRecursiveXMLDefinition.CONTROL_ATTR_CONTROLID, var.id().ToString());
@@ -176,7 +176,7 @@ namespace propertiesManagerWPF.recursiverunner
             {
                 // Must match the filter in iAddHeader, or rows would carry columns the header
                 // never declared.
-                if (CDTVariable.variableType_e.DVT_CONFIGURATION == variable.type || variable.dtname().Length > 0)
+                if (CDTVariable.variableType_e.DVT_CONFIGURATION == variable.type || !string.IsNullOrEmpty(variable.dtname()))
                 {
                     XmlElement columnNode = iCreateColumn(variable.id().ToString(), variable.current);
                     rowNode.AppendChild(columnNode);
@@ -192,7 +192,7 @@ namespace propertiesManagerWPF.recursiverunner
             {
                 rowWeight += variable.currentWeight;
 
-                if (variable.dtname().Length > 0)
+                if (!string.IsNullOrEmpty(variable.dtname()))
                 {
                     XmlElement columnNode = iCreateColumn(variable.id().ToString(), variable.current);
                     rowNode.AppendChild(columnNode);
