@@ -486,10 +486,9 @@ namespace propertiesManagerWPF.recursiverunner {
         }
 
         static Int32 iTestRowComparer(XmlElement x, XmlElement y) {
-            String weight1 = x.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT);
-	        String weight2 = y.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT);
-            // Compares weights as strings in descending order, so the order is lexical: "10" sorts
-            // before "9".
+            int weight1 = int.Parse(x.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT));
+	        int weight2 = int.Parse(y.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT));
+            // Compares weights as numbers in descending order, so 10 sorts before 9.
             return weight2.CompareTo(weight1);
         }
 
