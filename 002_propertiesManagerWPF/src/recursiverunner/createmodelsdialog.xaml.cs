@@ -178,13 +178,13 @@ namespace propertiesManagerWPF.recursiverunner
                 // start-before-end check.
                 long num = this.endConfigNum != null ? recursiverunner.CreateModelsDialog.GetStringValue(this.endConfigNum.Value) : 0L;
                 // Clamping order: below the minimum becomes the minimum, above the maximum becomes
-                // the maximum, otherwise start must stay under end. With end 3, a typed 3 becomes
+                // the maximum, then start must stay under end. With end 3, a typed 3 becomes
                 // 2.
                 if (value < ctrl.MinimumValue)
                     value = (long)ctrl.MinimumValue;
                 else if (value > ctrl.MaximumValue)
                     value = (long)ctrl.MaximumValue;
-                else if (num != 0L && value >= num)
+                if (num != 0L && value >= num)
                     value = num - 1L;
                 ctrl.Value = value.ToString();
                 this.fromCount = value;
@@ -208,7 +208,7 @@ namespace propertiesManagerWPF.recursiverunner
                     num2 = (long)ctrl.MinimumValue;
                 else if (num2 > ctrl.MaximumValue)
                     num2 = (long)ctrl.MaximumValue;
-                else if (num1 != 0L && num2 <= num1)
+                if (num1 != 0L && num2 <= num1)
                     num2 = num1 + 1L;
                 ctrl.Value = num2.ToString();
                 this.toCount = num2;
