@@ -396,8 +396,8 @@ namespace propertiesManagerWPF
 
         /// <summary>
         /// Lists candidate parents: a default entry, then visible elements that come before this
-        /// one on its page, minus labels. For visibility parents, PMNumeric3DCC is also excluded.
-        /// Each page is scanned only up to this element.
+        /// one, minus labels. For visibility parents, PMNumeric3DCC is also excluded. The scan ends
+        /// at this element, so later elements and pages are not offered.
         /// </summary>
         private List<ParentListOptions> getPossibleParents(bool isData)
         {
@@ -416,7 +416,7 @@ namespace propertiesManagerWPF
                     {
                         if (thisNode == this)
                         {
-                            break;
+                            return possibleParents;
                         }
                         else if (thisNode is PMVisibleElement)
                         {
