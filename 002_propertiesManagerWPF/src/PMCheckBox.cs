@@ -776,7 +776,10 @@ namespace propertiesManagerWPF
                     foreach (PMRow tempRow in lookupTable.rows.Values)
                     {
                         PMColumn tempColumn = tempRow.getCell(valuesLookup.column);
-                        retVal.Add(tempColumn, "theValue");
+                        if (tempColumn != null)
+                        {
+                            retVal.Add(tempColumn, "theValue");
+                        }
                     }
                 }
                 return retVal;
