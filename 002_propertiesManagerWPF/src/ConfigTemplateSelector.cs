@@ -15,6 +15,8 @@ namespace propertiesManagerWPF
             FrameworkElement cont = container as FrameworkElement;
             DataTemplate template = null;
             PMComboBox combo = item as PMComboBox;
+            if (combo == null)
+                return base.SelectTemplate(item, container);
             if (combo.valueList != null && combo.valueList.Count > 1)
                 template = cont.FindResource("ConfigMultiTemplate") as DataTemplate;
             else
