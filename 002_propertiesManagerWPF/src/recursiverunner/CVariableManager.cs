@@ -368,7 +368,7 @@ namespace propertiesManagerWPF.recursiverunner
                 // in the input.  This can be removed if we have stronger contract that the UI will only send in driving
                 // variables.
                 //
-                if (var.id() == 999 || var.dtname().Length == 0)
+                if (var.id() == 999 || string.IsNullOrEmpty(var.dtname()))
                 {
                     // partnumber is a driven variable
                     // configuration is a driven variabl
