@@ -542,8 +542,8 @@ namespace propertiesManagerWPF.recursiverunner
 
         static int iTestRowComparer(XmlElement x, XmlElement y)
         {
-            string w1 = x.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT);
-            string w2 = y.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT);
+            int w1 = int.Parse(x.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT));
+            int w2 = int.Parse(y.GetAttribute(CRecursiveXMLDefinition.ROW_ATTR_WEIGHT));
             return w2.CompareTo(w1); // reverse ordering: large -> small
         }
 
