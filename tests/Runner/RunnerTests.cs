@@ -60,7 +60,7 @@ namespace propertiesManager.Tests.Runner
         [Fact]
         public void GenerateGivesARowPerDesignTableRowWithAConfigurationControl()
         {
-            CRecursiveRunner runner = iRunner(model => new ConfigurationControl(new SampleSolver(model)));
+            CRecursiveRunner runner = iRunner(model => new ExtraControl(new SampleSolver(model), new SampleVariable(999, "$CONFIGURATION", new SampleValues())));
 
             Assert.Equal(3, runner.generatePartNumbers(true));
             Assert.Equal(new[] { "BR-100-40-U,Small", "BR-150-40-U,Medium", "BR-200-60-S,Large" },
@@ -82,6 +82,30 @@ namespace propertiesManager.Tests.Runner
             Assert.Equal(11, runner.testConfigurations(100, log));
             Assert.All(iRows(runner), r => Assert.Equal(iCells(r)[2] == "abc" ? Def.ROW_ATTR_STATUS_FAILED : Def.ROW_ATTR_STATUS_SUCCEEDED, r.GetAttribute(Def.ROW_ATTR_STATUS)));
             Assert.Equal(4, iRunner().getCount(Def.COUNT_ATTR_FAILED));
+        }
+
+        [Fact]
+        public void GenerateGivesNoColumnToAControlWithoutADesignTableName()
+        {
+            SampleValues values = new SampleValues();
+            values.add("x");
+            CRecursiveRunner runner = iRunner(model => new ExtraControl(new SampleSolver(model), new SampleVariable(4, null, values)));
+
+            Assert.Equal(12, runner.generatePartNumbers(true));
+            Assert.All(iRows(runner), r => Assert.Equal(5, iCells(r).Length));
+        }
+
+        [Fact]
+        public void TestTakesTheHeaviestRowsFirst()
+        {
+            CRecursiveRunner runner = iRunner();
+            runner.generatePartNumbers(true);
+            List<XmlElement> rows = iRows(runner);
+            rows.ForEach(r => r.SetAttribute(Def.ROW_ATTR_WEIGHT, "9"));
+            rows[5].SetAttribute(Def.ROW_ATTR_WEIGHT, "10");
+
+            Assert.Equal(1, runner.testConfigurations(1, Path.Combine(m_dir, "test.log")));
+            Assert.Equal(new[] { 5 }, Enumerable.Range(0, rows.Count).Where(i => rows[i].HasAttribute(Def.ROW_ATTR_STATUS)));
         }
 
         [Fact]
@@ -120,17 +144,19 @@ namespace propertiesManager.Tests.Runner
         }
 
         /// <summary>
-        /// A property manager whose configuration control (id 999) drives the design table.
+        /// A property manager with one control more than the sample's, such as the configuration
+        /// control (id 999) that drives the design table.
         /// </summary>
-        class ConfigurationControl : IRuleSolver
+        class ExtraControl : IRuleSolver
         {
             readonly IRuleSolver m_solver;
-            public ConfigurationControl(IRuleSolver solver) { m_solver = solver; }
+            readonly IVariable m_control;
+            public ExtraControl(IRuleSolver solver, IVariable control) { m_solver = solver; m_control = control; }
             public bool initialize() { return m_solver.initialize(); }
             public void clear() { m_solver.clear(); }
             public List<IVariable> getVariables()
             {
-                return m_solver.getVariables().Append(new SampleVariable(999, "$CONFIGURATION", new SampleValues())).ToList();
+                return m_solver.getVariables().Append(m_control).ToList();
             }
             public List<IVariable> solve(IVariable var) { return m_solver.solve(var); }
         }
