@@ -65,9 +65,9 @@ namespace propertiesManagerWPF
         }
         public static PMComboBox AddNewComboBox(PMSheet inputSheet, PMElementNode parentNode, int placementIndex)
         {
-            PMComboBox pMComboBox = new PMComboBox(inputSheet, parentNode);
-            PMElementNode.AddNewElementNode(pMComboBox, inputSheet, parentNode, placementIndex);
-            return pMComboBox;
+            PMComboBox comboBox = new PMComboBox(inputSheet, parentNode);
+            PMElementNode.AddNewElementNode(comboBox, inputSheet, parentNode, placementIndex);
+            return comboBox;
         }
         public override void NotifyAll()
         {
@@ -234,13 +234,13 @@ namespace propertiesManagerWPF
         {
             get
             {
-                List<string> list = new List<string>();
-                list.Add(propertyManagerWPFAppData.Instance.AppUI.FindSwResource.Invoke("comboTypeList").ToString());
+                List<string> types = new List<string>();
+                types.Add(propertyManagerWPFAppData.Instance.AppUI.FindSwResource.Invoke("comboTypeList").ToString());
                 if (is3DCCElement && !DesignTable.Instance.isMultipleCase)
                 {
-                    list.Add(propertyManagerWPFAppData.Instance.AppUI.FindSwResource.Invoke("comboTypeRange").ToString());
+                    types.Add(propertyManagerWPFAppData.Instance.AppUI.FindSwResource.Invoke("comboTypeRange").ToString());
                 }
-                return list;
+                return types;
             }
         }
         /// <summary>
@@ -250,11 +250,11 @@ namespace propertiesManagerWPF
         {
             PMFilter theFilter = PMFilter.AddNewFilter(rulesSetNode.sheet, rulesSetNode);
             theFilter.table = lookupTable;
-            string text = ancestorId + "_lookupColumn";
-            theFilter.column = text;
+            string lookupColumnName = ancestorId + "_lookupColumn";
+            theFilter.column = lookupColumnName;
             theFilter.theOperator = "EQ";
-            PMGetValue pMGetValue = PMGetValue.AddNewGetValue(rulesSetNode.sheet, theFilter);
-            pMGetValue.controlId = ancestorId;
+            PMGetValue theGetValue = PMGetValue.AddNewGetValue(rulesSetNode.sheet, theFilter);
+            theGetValue.controlId = ancestorId;
             if (parentFilter)
             {
                 theFilter.parentFilter = "true";
@@ -270,14 +270,14 @@ namespace propertiesManagerWPF
         /// </summary>
         public override void updateRowAddChangeFromDataParent(PMRow postChangeRow, PMRow finalRow, string colName)
         {
-            PMColumn pMColumn = PMColumn.AddNewColumn(sheet, finalRow);
-            pMColumn.name = colName;
-            pMColumn.theValue = "";
+            PMColumn emptyCol = PMColumn.AddNewColumn(sheet, finalRow);
+            emptyCol.name = colName;
+            emptyCol.theValue = "";
             for (int i = 0; i < postChangeRow.columns.Count; i++)
             {
-                PMColumn pMColumn2 = PMColumn.AddNewColumn(sheet, finalRow);
-                pMColumn2.name = (postChangeRow.columns[i] as PMColumn).name;
-                pMColumn2.theValue = (postChangeRow.columns[i] as PMColumn).theValue;
+                PMColumn copiedCol = PMColumn.AddNewColumn(sheet, finalRow);
+                copiedCol.name = (postChangeRow.columns[i] as PMColumn).name;
+                copiedCol.theValue = (postChangeRow.columns[i] as PMColumn).theValue;
             }
         }
         public override void addInitialLookupRows(System.Collections.Specialized.OrderedDictionary parentList, PMTable lookupTable)
@@ -307,11 +307,11 @@ namespace propertiesManagerWPF
         }
         public override PMRow addTableRow(PMElementNode parentNode, int rowIndex)
         {
-            PMRow pMRow = PMRow.AddNewRow(sheet, parentNode, rowIndex);
-            PMColumn pMColumn = PMColumn.AddNewColumn(sheet, pMRow);
-            pMColumn.name = id + "_lookupColumn";
-            pMColumn.theValue = "";
-            return pMRow;
+            PMRow newRow = PMRow.AddNewRow(sheet, parentNode, rowIndex);
+            PMColumn lookupCol = PMColumn.AddNewColumn(sheet, newRow);
+            lookupCol.name = id + "_lookupColumn";
+            lookupCol.theValue = "";
+            return newRow;
         }
         public override PMTable getParentTable()
         {
@@ -331,22 +331,22 @@ namespace propertiesManagerWPF
             if (VisualTreeHelper.GetChildrenCount(contentControl) > 0)
             {
                 ContentPresenter contentPresenter = VisualTreeHelper.GetChild(contentControl, 0) as ContentPresenter;
-                FrameworkElement frameworkElement = contentControl.ContentTemplate.FindName("InnerCtrl", contentPresenter) as FrameworkElement;
+                FrameworkElement innerCtrl = contentControl.ContentTemplate.FindName("InnerCtrl", contentPresenter) as FrameworkElement;
                 if (valuesLookup != null)
                 {
-                    Binding binding = new Binding("valueList");
-                    binding.Mode = BindingMode.OneWay;
-                    binding.Source = this;
-                    binding.Converter = duplicateFilterConvertor.Instance;
-                    frameworkElement.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, binding);
-                    Binding binding2 = new Binding("CurrentValue");
-                    binding2.Mode = BindingMode.TwoWay;
-                    binding2.Source = this;
-                    frameworkElement.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, binding2);
-                    Binding binding3 = new Binding("intInitialIndex");
-                    binding3.Mode = BindingMode.OneWay;
-                    binding3.Source = this;
-                    frameworkElement.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedIndexProperty, binding3);
+                    Binding itemsBinding = new Binding("valueList");
+                    itemsBinding.Mode = BindingMode.OneWay;
+                    itemsBinding.Source = this;
+                    itemsBinding.Converter = duplicateFilterConvertor.Instance;
+                    innerCtrl.SetBinding(System.Windows.Controls.ItemsControl.ItemsSourceProperty, itemsBinding);
+                    Binding selectedItemBinding = new Binding("CurrentValue");
+                    selectedItemBinding.Mode = BindingMode.TwoWay;
+                    selectedItemBinding.Source = this;
+                    innerCtrl.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, selectedItemBinding);
+                    Binding selectedIndexBinding = new Binding("intInitialIndex");
+                    selectedIndexBinding.Mode = BindingMode.OneWay;
+                    selectedIndexBinding.Source = this;
+                    innerCtrl.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedIndexProperty, selectedIndexBinding);
                 }
             }
             base.setBindings(anElement);
@@ -368,18 +368,18 @@ namespace propertiesManagerWPF
             List<string> result = null;
             if (valuesLookup != null)
             {
-                List<string> list = valuesLookup.evaluate();
-                PMTable pMTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
-                if (list != null && list.Count > 0)
+                List<string> values = valuesLookup.evaluate();
+                PMTable lookupTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
+                if (values != null && values.Count > 0)
                 {
-                    for (int i = list.Count - 1; i >= 0; i--)
+                    for (int i = values.Count - 1; i >= 0; i--)
                     {
-                        if (list[i].Equals("") && !pMTable.isDesignTable())
+                        if (values[i].Equals("") && !lookupTable.isDesignTable())
                         {
-                            list.Remove(list[i]);
+                            values.Remove(values[i]);
                         }
                     }
-                    result = (List<string>)duplicateFilterConvertor.Instance.Convert(list, null, null, null);
+                    result = (List<string>)duplicateFilterConvertor.Instance.Convert(values, null, null, null);
                 }
             }
             return result;
@@ -392,10 +392,10 @@ namespace propertiesManagerWPF
         {
             get
             {
-                List<string> array = propertyManagerWPFAppData.Instance.getValueList(this);
-                if (array != null)
+                List<string> theValueList = propertyManagerWPFAppData.Instance.getValueList(this);
+                if (theValueList != null)
                 {
-                    valueListCount = array.Count;
+                    valueListCount = theValueList.Count;
                 }
                 else
                 {
@@ -404,7 +404,7 @@ namespace propertiesManagerWPF
                 Notify("comboComboVisibility");
                 Notify("comboTextBoxVisibility");
                 Notify("comboLabelVisibility");
-                return array;
+                return theValueList;
             }
         }
         public int valueListCount
@@ -422,9 +422,9 @@ namespace propertiesManagerWPF
         {
             get
             {
-                List<string> array = getInitialValueList();
+                List<string> theValueList = getInitialValueList();
                 Notify("initialValue");
-                return array;
+                return theValueList;
             }
         }
         /// <summary>
@@ -434,25 +434,25 @@ namespace propertiesManagerWPF
         /// </summary>
         public virtual List<string> getInitialValueList()
         {
-            List<string> list = new List<string>();
+            List<string> choices = new List<string>();
             if (valuesLookup != null)
             {
-                list = valuesLookup.getAllChoices();
-                for (int i = list.Count - 1; i >= 0; i--)
+                choices = valuesLookup.getAllChoices();
+                for (int i = choices.Count - 1; i >= 0; i--)
                 {
-                    if (list[i].Equals(""))
+                    if (choices[i].Equals(""))
                     {
-                        list.Remove(list[i]);
+                        choices.Remove(choices[i]);
                     }
                 }
-                List<string> myArray = (List<string>)duplicateFilterConvertor.Instance.Convert(list, null, null, null);
+                List<string> myArray = (List<string>)duplicateFilterConvertor.Instance.Convert(choices, null, null, null);
                 valueListCount = myArray.Count;
             }
             else
             {
                 valueListCount = 0;
             }
-            return list;
+            return choices;
         }
         /// <summary>
         /// The drop-down shows only with two or more choices. With zero or one, a text box appears
@@ -495,7 +495,7 @@ namespace propertiesManagerWPF
         {
             get
             {
-                System.Collections.Specialized.OrderedDictionary orderedDictionary = new System.Collections.Specialized.OrderedDictionary();
+                System.Collections.Specialized.OrderedDictionary valueColumns = new System.Collections.Specialized.OrderedDictionary();
                 if (valuesLookup != null && valuesLookup.table != null)
                 {
                     PMTable aTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
@@ -515,11 +515,11 @@ namespace propertiesManagerWPF
                         }
                         if (cell != null)
                         {
-                            orderedDictionary.Add(cell, "theValue");
+                            valueColumns.Add(cell, "theValue");
                         }
                     }
                 }
-                return orderedDictionary;
+                return valueColumns;
             }
         }
         public override int ParentRowCount
@@ -586,11 +586,11 @@ namespace propertiesManagerWPF
                     m_valuesGrid.RowDefinitions.Clear();
                     m_valuesGrid.ColumnDefinitions.Clear();
                 }
-                PMTable pMTable = iUpdateLookupTable();
-                List<List<PMVisibleElement.labelStruct>> list = iAddLabelRow(pMTable);
-                if (!iGenerateDTRangeGrid(pMTable, list))
+                PMTable lookupTable = iUpdateLookupTable();
+                List<List<PMVisibleElement.labelStruct>> labelStructs = iAddLabelRow(lookupTable);
+                if (!iGenerateDTRangeGrid(lookupTable, labelStructs))
                 {
-                    iAddValueRows(pMTable, list);
+                    iAddValueRows(lookupTable, labelStructs);
                 }
             }
             return true;
@@ -605,13 +605,13 @@ namespace propertiesManagerWPF
         /// </summary>
         public void ensureFinalBlankRows()
         {
-            PMTable pMTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
+            PMTable lookupTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
             for (int i = 0; i < m_valuesGrid.ColumnDefinitions.Count; i++)
             {
                 TextBox textBox = getChildAt(findLastRow(i), i, m_valuesGrid) as TextBox;
                 if (textBox != null && !textBox.Text.Equals(""))
                 {
-                    PMRow aRow = PMRow.AddNewRow(sheet, pMTable);
+                    PMRow aRow = PMRow.AddNewRow(sheet, lookupTable);
                     if (CurrentDataParentList.Count <= 0)
                     {
                         addTrailingTextboxRow(i, aRow);
@@ -635,45 +635,45 @@ namespace propertiesManagerWPF
             {
                 generateLookupTable();
             }
-            PMTable pMTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
-            PMTable pMTable2 = sheet.GetIdElement(valuesLookup.table + dataBehindString) as PMTable;
+            PMTable lookupTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
+            PMTable dataBehindTable = sheet.GetIdElement(valuesLookup.table + dataBehindString) as PMTable;
             if (CurrentDataParentList.Count <= 0)
             {
                 if (m_valuesGrid.ColumnDefinitions.Count < 1)
                 {
-                    ColumnDefinition item = new ColumnDefinition();
-                    m_valuesGrid.ColumnDefinitions.Add(item);
+                    ColumnDefinition columnDefinition = new ColumnDefinition();
+                    m_valuesGrid.ColumnDefinitions.Add(columnDefinition);
                 }
-                if (pMTable.rows.Count == 0)
+                if (lookupTable.rows.Count == 0)
                 {
-                    PMRow pMRow = PMRow.AddNewRow(sheet, pMTable);
-                    PMColumn pMColumn = PMColumn.AddNewColumn(sheet, pMRow);
-                    pMColumn.name = valuesLookup.column;
+                    PMRow firstRow = PMRow.AddNewRow(sheet, lookupTable);
+                    PMColumn valueCol = PMColumn.AddNewColumn(sheet, firstRow);
+                    valueCol.name = valuesLookup.column;
                 }
-                if (pMTable2 == null)
+                if (dataBehindTable == null)
                 {
-                    pMTable2 = PMTable.AddNewTable(sheet, sheet.tables);
-                    pMTable2.id = valuesLookup.table + dataBehindString;
+                    dataBehindTable = PMTable.AddNewTable(sheet, sheet.tables);
+                    dataBehindTable.id = valuesLookup.table + dataBehindString;
                 }
-                else if (pMTable2.rows.Count > 0)
+                else if (dataBehindTable.rows.Count > 0)
                 {
-                    pMTable2.clearRows();
+                    dataBehindTable.clearRows();
                 }
             }
-            else if (pMTable.rows.Count <= 0)
+            else if (lookupTable.rows.Count <= 0)
             {
-                if (pMTable2 == null)
+                if (dataBehindTable == null)
                 {
-                    pMTable2 = PMTable.AddNewTable(sheet, sheet.tables);
-                    pMTable2.id = valuesLookup.table + dataBehindString;
+                    dataBehindTable = PMTable.AddNewTable(sheet, sheet.tables);
+                    dataBehindTable.id = valuesLookup.table + dataBehindString;
                 }
-                else if (pMTable2.rows.Count > 0)
+                else if (dataBehindTable.rows.Count > 0)
                 {
-                    pMTable2.clearRows();
+                    dataBehindTable.clearRows();
                 }
-                addInitialLookupRows(CurrentDataParentList, pMTable);
+                addInitialLookupRows(CurrentDataParentList, lookupTable);
             }
-            return pMTable;
+            return lookupTable;
         }
         /// <summary>
         /// Adds row 0 with one bordered label per distinct parent-value combination, and one grid
@@ -682,89 +682,89 @@ namespace propertiesManagerWPF
         /// </summary>
         protected List<List<PMVisibleElement.labelStruct>> iAddLabelRow(PMTable lookupTable)
         {
-            List<string> list = new List<string>();
-            List<List<PMVisibleElement.labelStruct>> list2 = new List<List<PMVisibleElement.labelStruct>>();
+            List<string> labelTexts = new List<string>();
+            List<List<PMVisibleElement.labelStruct>> labelStructs = new List<List<PMVisibleElement.labelStruct>>();
             if (CurrentDataParentList.Count <= 0)
             {
-                return list2;
+                return labelStructs;
             }
             RowDefinition rowDefinition = new RowDefinition();
             m_valuesGrid.RowDefinitions.Add(rowDefinition);
-            int num = 0;
+            int col = 0;
             m_labelRows.Clear();
             m_labelParents.Clear();
             m_labelBorders.Clear();
             foreach (PMRow aRow in lookupTable.rows.Values)
             {
-                List<PMVisibleElement.labelStruct> list3 = new List<PMVisibleElement.labelStruct>();
-                System.Collections.Specialized.OrderedDictionary orderedDictionary = new System.Collections.Specialized.OrderedDictionary();
+                List<PMVisibleElement.labelStruct> rowLabels = new List<PMVisibleElement.labelStruct>();
+                System.Collections.Specialized.OrderedDictionary parentLabels = new System.Collections.Specialized.OrderedDictionary();
                 StackPanel stackPanel = new StackPanel();
                 Border border = createBorderForGrid(stackPanel);
                 stackPanel.Orientation = Orientation.Horizontal;
-                string text = "";
+                string joinedLabel = "";
                 string origMin = "";
                 string origMax = "";
                 for (int i = 0; i < CurrentDataParentList.Count; i++)
                 {
                     PMVisibleElement theParent = CurrentDataParentList[i] as PMVisibleElement;
-                    string text2 = theParent.getLabelValue(aRow);
+                    string labelValue = theParent.getLabelValue(aRow);
                     if (i == CurrentDataParentList.Count - 1)
                     {
                         // getLabelValue appends ", ". The last parent's two-character separator is
                         // cut so the joined label has none at the end. For example, "A, " + "B, "
                         // gives "A, B".
-                        text2 = text2.Substring(0, text2.Length - 2);
+                        labelValue = labelValue.Substring(0, labelValue.Length - 2);
                     }
-                    text += text2;
-                    FrameworkElement frameworkElement = null;
+                    joinedLabel += labelValue;
+                    FrameworkElement labelElement = null;
                     if (theParent is PMNumeric)
                     {
-                        frameworkElement = (theParent as PMNumeric).getNumericLabel() as FrameworkElement;
+                        labelElement = (theParent as PMNumeric).getNumericLabel() as FrameworkElement;
                     }
                     else
                     {
-                        frameworkElement = theParent.getLabel(text2) as FrameworkElement;
+                        labelElement = theParent.getLabel(labelValue) as FrameworkElement;
                     }
                     origMin = theParent.getOriginMin(aRow);
                     origMax = theParent.getOriginMax(aRow);
-                    orderedDictionary.Add(theParent, frameworkElement);
-                    PMVisibleElement.labelStruct item = default(PMVisibleElement.labelStruct);
-                    item.labelString = text2;
-                    item.origMinString = origMin;
-                    item.origMaxString = origMax;
-                    list3.Add(item);
+                    parentLabels.Add(theParent, labelElement);
+                    PMVisibleElement.labelStruct labelItem = default(PMVisibleElement.labelStruct);
+                    labelItem.labelString = labelValue;
+                    labelItem.origMinString = origMin;
+                    labelItem.origMaxString = origMax;
+                    rowLabels.Add(labelItem);
                 }
                 // Repeated combinations and rows whose joined label is empty get no column.
-                if (!hasLabel(list2, list3) && !text.Equals(""))
+                if (!hasLabel(labelStructs, rowLabels) && !joinedLabel.Equals(""))
                 {
-                    list2.Add(list3);
-                    list.Add(text);
+                    labelStructs.Add(rowLabels);
+                    labelTexts.Add(joinedLabel);
                     for (int j = 0; j < CurrentDataParentList.Count; j++)
                     {
                         PMVisibleElement aParent = CurrentDataParentList[j] as PMVisibleElement;
-                        FrameworkElement frameworkElement2 = orderedDictionary[aParent] as FrameworkElement;
-                        m_labelRows.Add(frameworkElement2, aRow);
-                        m_labelParents.Add(frameworkElement2, aParent);
-                        m_labelBorders.Add(frameworkElement2, border);
-                        stackPanel.Children.Add(frameworkElement2);
+                        FrameworkElement parentLabelElement = parentLabels[aParent] as FrameworkElement;
+                        m_labelRows.Add(parentLabelElement, aRow);
+                        m_labelParents.Add(parentLabelElement, aParent);
+                        m_labelBorders.Add(parentLabelElement, border);
+                        stackPanel.Children.Add(parentLabelElement);
                     }
-                    ColumnDefinition item2 = new ColumnDefinition();
-                    m_valuesGrid.ColumnDefinitions.Add(item2);
-                    Grid.SetColumn(border, num);
+                    ColumnDefinition columnDefinition = new ColumnDefinition();
+                    m_valuesGrid.ColumnDefinitions.Add(columnDefinition);
+                    Grid.SetColumn(border, col);
                     Grid.SetRow(border, 0);
                     m_valuesGrid.Children.Add(border);
                     for (int k = 0; k < CurrentDataParentList.Count; k++)
                     {
-                        PMNumeric pMNumeric = CurrentDataParentList[k] as PMNumeric;
-                        if (pMNumeric != null)
+                        PMNumeric numericParent = CurrentDataParentList[k] as PMNumeric;
+                        if (numericParent != null)
                         {
-                            (orderedDictionary[pMNumeric] as FrameworkElement).AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(setLabelBindings));
+                            (parentLabels[numericParent] as FrameworkElement).AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(setLabelBindings));
                         }
                     }
-                    num++;
+                    col++;
                 }
             }
-            return list2;
+            return labelStructs;
         }
         /// <summary>
         /// Places one TextBox per lookup row. With no parents everything goes in column 0 from row
@@ -777,9 +777,9 @@ namespace propertiesManagerWPF
             {
                 if (m_valuesGrid.ColumnDefinitions.Count < 1)
                 {
-                    ColumnDefinition item = new ColumnDefinition();
-                    item.MaxWidth = 100.0;
-                    m_valuesGrid.ColumnDefinitions.Add(item);
+                    ColumnDefinition columnDefinition = new ColumnDefinition();
+                    columnDefinition.MaxWidth = 100.0;
+                    m_valuesGrid.ColumnDefinitions.Add(columnDefinition);
                 }
                 for (int i = 0; i < lookupTable.rows.Count; i++)
                 {
@@ -793,35 +793,35 @@ namespace propertiesManagerWPF
                 return;
             }
             Dictionary<int, int> myDictionary = new Dictionary<int, int>();
-            foreach (PMRow pMRow in lookupTable.rows.Values)
+            foreach (PMRow lookupRow in lookupTable.rows.Values)
             {
-                List<PMVisibleElement.labelStruct> list = new List<PMVisibleElement.labelStruct>();
+                List<PMVisibleElement.labelStruct> rowLabels = new List<PMVisibleElement.labelStruct>();
                 for (int j = 0; j < CurrentDataParentList.Count; j++)
                 {
-                    PMVisibleElement pMVisibleElement = CurrentDataParentList[j] as PMVisibleElement;
-                    string text = pMVisibleElement.getLabelValue(pMRow);
+                    PMVisibleElement theParent = CurrentDataParentList[j] as PMVisibleElement;
+                    string labelValue = theParent.getLabelValue(lookupRow);
                     if (j == CurrentDataParentList.Count - 1)
                     {
-                        text = text.Substring(0, text.Length - 2);
+                        labelValue = labelValue.Substring(0, labelValue.Length - 2);
                     }
-                    PMVisibleElement.labelStruct item = default(PMVisibleElement.labelStruct);
-                    item.labelString = text;
-                    item.origMinString = pMVisibleElement.getOriginMin(pMRow);
-                    item.origMaxString = pMVisibleElement.getOriginMax(pMRow);
-                    list.Add(item);
+                    PMVisibleElement.labelStruct labelItem = default(PMVisibleElement.labelStruct);
+                    labelItem.labelString = labelValue;
+                    labelItem.origMinString = theParent.getOriginMin(lookupRow);
+                    labelItem.origMaxString = theParent.getOriginMax(lookupRow);
+                    rowLabels.Add(labelItem);
                 }
-                if (hasLabel(labelStructs, list))
+                if (hasLabel(labelStructs, rowLabels))
                 {
-                    int labelIndex = getLabelIndex(labelStructs, list);
-                    int value = 0;
+                    int labelIndex = getLabelIndex(labelStructs, rowLabels);
+                    int placedCount = 0;
                     if (myDictionary.ContainsKey(labelIndex))
                     {
-                        value = myDictionary[labelIndex];
+                        placedCount = myDictionary[labelIndex];
                     }
                     // myDictionary counts the rows already placed per label column, so row indexes
                     // start at 1 under the label.
-                    addTextBoxRow(value + 1, labelIndex, pMRow);
-                    myDictionary[labelIndex] = value + 1;
+                    addTextBoxRow(placedCount + 1, labelIndex, lookupRow);
+                    myDictionary[labelIndex] = placedCount + 1;
                 }
             }
             for (int k = 0; k < m_valuesGrid.ColumnDefinitions.Count; k++)
@@ -830,20 +830,20 @@ namespace propertiesManagerWPF
                 if (textBox != null && !textBox.Text.Equals(""))
                 {
                     BindingExpression bindingExpression = textBox.GetBindingExpression(TextBox.TextProperty);
-                    int num = -1;
+                    int insertIndex = -1;
                     if (bindingExpression != null)
                     {
                         PMColumn aCol = bindingExpression.DataItem as PMColumn;
                         if (aCol != null)
                         {
-                            PMRow aRow2 = aCol.placementParent as PMRow;
+                            PMRow boundRow = aCol.placementParent as PMRow;
                             // The blank row is inserted directly after the table row bound to the
                             // last box, keeping the table order in step with the grid.
-                            num = lookupTable.getRowIndex(aRow2) + 1;
+                            insertIndex = lookupTable.getRowIndex(boundRow) + 1;
                         }
                     }
-                    PMRow pMRow2 = PMRow.AddNewRow(sheet, lookupTable, num);
-                    addRowWithDependency(textBox, pMRow2, k);
+                    PMRow blankRow = PMRow.AddNewRow(sheet, lookupTable, insertIndex);
+                    addRowWithDependency(textBox, blankRow, k);
                 }
             }
         }
@@ -856,7 +856,7 @@ namespace propertiesManagerWPF
         {
             int column = Grid.GetColumn(sender as System.Windows.Controls.TextBox);
             int row = Grid.GetRow(sender as System.Windows.Controls.TextBox);
-            PMTable pMTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
+            PMTable lookupTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
             if (ke.Key >= Key.A && ke.Key <= Key.Z || (ke.Key >= Key.D0 && ke.Key <= Key.D9) || (ke.Key >= Key.NumPad0 && ke.Key <= Key.NumPad9))
             {
                 System.Windows.Controls.TextBox textBox = (System.Windows.Controls.TextBox)sender;
@@ -866,28 +866,28 @@ namespace propertiesManagerWPF
                 if (textBox.Text.Equals("") && blankRows(column) < 2 || blankRows(column) < 1)
                 {
                     BindingExpression bindingExpression = textBox.GetBindingExpression(TextBox.TextProperty);
-                    int num = -1;
+                    int rowIndex = -1;
                     if (bindingExpression != null)
                     {
                         PMRow theRow = (bindingExpression.DataItem as PMColumn).placementParent as PMRow;
-                        num = pMTable.getRowIndex(theRow);
+                        rowIndex = lookupTable.getRowIndex(theRow);
                     }
-                    PMRow pMRow = null;
-                    if (num >= 0)
+                    PMRow newRow = null;
+                    if (rowIndex >= 0)
                     {
-                        pMRow = PMRow.AddNewRow(sheet, pMTable, num + 1);
+                        newRow = PMRow.AddNewRow(sheet, lookupTable, rowIndex + 1);
                     }
                     else
                     {
-                        pMRow = PMRow.AddNewRow(sheet, pMTable);
+                        newRow = PMRow.AddNewRow(sheet, lookupTable);
                     }
                     if (CurrentDataParentList.Count <= 0)
                     {
-                        addTrailingTextboxRow(column, pMRow);
+                        addTrailingTextboxRow(column, newRow);
                     }
                     else
                     {
-                        addRowWithDependency(sender as System.Windows.Controls.TextBox, pMRow, column);
+                        addRowWithDependency(sender as System.Windows.Controls.TextBox, newRow, column);
                     }
                 }
             }
@@ -947,18 +947,18 @@ namespace propertiesManagerWPF
         /// </summary>
         public void gridMoveUp(int row, int col)
         {
-            System.Windows.UIElement uIElement = null;
+            System.Windows.UIElement target = null;
             if (row >= 0 && col >= 0)
             {
-                uIElement = getChildAt(row - 1, col, m_valuesGrid);
-                if (uIElement == null)
+                target = getChildAt(row - 1, col, m_valuesGrid);
+                if (target == null)
                 {
-                    uIElement = getChildAt(0, col - 1, m_valuesGrid);
+                    target = getChildAt(0, col - 1, m_valuesGrid);
                 }
             }
-            if (uIElement != null)
+            if (target != null)
             {
-                uIElement.Focus();
+                target.Focus();
             }
         }
         /// <summary>
@@ -967,18 +967,18 @@ namespace propertiesManagerWPF
         /// </summary>
         public void gridMoveDown(int row, int col)
         {
-            System.Windows.UIElement uIElement = null;
+            System.Windows.UIElement target = null;
             if (row != findLastRow(col) || col != m_valuesGrid.ColumnDefinitions.Count - 1)
             {
-                uIElement = getChildAt(row + 1, col, m_valuesGrid);
-                if (uIElement == null)
+                target = getChildAt(row + 1, col, m_valuesGrid);
+                if (target == null)
                 {
-                    uIElement = getChildAt(0, col + 1, m_valuesGrid);
+                    target = getChildAt(0, col + 1, m_valuesGrid);
                 }
             }
-            if (uIElement != null)
+            if (target != null)
             {
-                uIElement.Focus();
+                target.Focus();
             }
         }
         /// <summary>
@@ -986,18 +986,18 @@ namespace propertiesManagerWPF
         /// </summary>
         public void gridMoveLeft(int row, int col)
         {
-            System.Windows.UIElement uIElement = null;
+            System.Windows.UIElement target = null;
             if (row >= 0 && col >= 0)
             {
-                uIElement = getChildAt(row, col - 1, m_valuesGrid);
-                if (uIElement == null)
+                target = getChildAt(row, col - 1, m_valuesGrid);
+                if (target == null)
                 {
-                    uIElement = getChildAt(row - 1, 0, m_valuesGrid);
+                    target = getChildAt(row - 1, 0, m_valuesGrid);
                 }
             }
-            if (uIElement != null)
+            if (target != null)
             {
-                uIElement.Focus();
+                target.Focus();
             }
         }
         /// <summary>
@@ -1006,18 +1006,18 @@ namespace propertiesManagerWPF
         /// </summary>
         public void gridMoveRight(int row, int col)
         {
-            System.Windows.UIElement uIElement = null;
+            System.Windows.UIElement target = null;
             if (row != findLastRow(col) || col != m_valuesGrid.ColumnDefinitions.Count - 1)
             {
-                uIElement = getChildAt(row, col + 1, m_valuesGrid);
-                if (uIElement == null)
+                target = getChildAt(row, col + 1, m_valuesGrid);
+                if (target == null)
                 {
-                    uIElement = getChildAt(row + 1, 0, m_valuesGrid);
+                    target = getChildAt(row + 1, 0, m_valuesGrid);
                 }
             }
-            if (uIElement != null)
+            if (target != null)
             {
-                uIElement.Focus();
+                target.Focus();
             }
         }
         public void insertRowAbove(object sender, RoutedEventArgs e)
@@ -1036,19 +1036,19 @@ namespace propertiesManagerWPF
             BindingExpression bindingExpression = belowBox.GetBindingExpression(TextBox.TextProperty);
             if (bindingExpression != null)
             {
-                PMRow pMRow = (bindingExpression.DataItem as PMColumn).placementParent as PMRow;
-                int placementChildIndex = (pMRow.placementParent as PMTable).GetPlacementChildIndex(pMRow.id);
-                PMRow pMRow2 = PMRow.AddNewRow(sheet, pMRow.placementParent as PMElementNode, placementChildIndex);
-                foreach (PMColumn value in pMRow.columns.Values)
+                PMRow belowRow = (bindingExpression.DataItem as PMColumn).placementParent as PMRow;
+                int placementChildIndex = (belowRow.placementParent as PMTable).GetPlacementChildIndex(belowRow.id);
+                PMRow newRow = PMRow.AddNewRow(sheet, belowRow.placementParent as PMElementNode, placementChildIndex);
+                foreach (PMColumn srcCol in belowRow.columns.Values)
                 {
-                    if (!value.name.Equals(valuesLookup.column))
+                    if (!srcCol.name.Equals(valuesLookup.column))
                     {
-                        PMColumn pMColumn = PMColumn.AddNewColumn(sheet, pMRow2);
-                        pMColumn.name = value.name;
-                        pMColumn.theValue = value.theValue;
+                        PMColumn newCol = PMColumn.AddNewColumn(sheet, newRow);
+                        newCol.name = srcCol.name;
+                        newCol.theValue = srcCol.theValue;
                     }
                 }
-                addMiddleTextboxRow(row, col, pMRow2);
+                addMiddleTextboxRow(row, col, newRow);
             }
         }
         /// <summary>
@@ -1062,21 +1062,21 @@ namespace propertiesManagerWPF
             int row = Grid.GetRow(textBox);
             if (!(textBox.Text.Length <= 0 && row >= findLastRow(column)))
             {
-                bool flag = false;
+                bool hadText = false;
                 PMVisibleElement.splitDuplicateCase theSplitCase = PMVisibleElement.splitDuplicateCase.sdNoChange;
-                bool flag2 = false;
+                bool isSplit = false;
                 if (textBox.Text.Length > 0)
                 {
-                    flag = true;
+                    hadText = true;
                     // m_textBoxValue was set when this box gained focus, which a right-click
                     // normally causes, so it holds the value being deleted.
-                    flag2 = checkSplitDuplicates(textBox, m_textBoxValue, "", PMVisibleElement.parentUpdateType.deleteValue, out theSplitCase);
+                    isSplit = checkSplitDuplicates(textBox, m_textBoxValue, "", PMVisibleElement.parentUpdateType.deleteValue, out theSplitCase);
                     preUpdateMyDataChildren();
                 }
                 deleteRow(textBox);
-                if (flag)
+                if (hadText)
                 {
-                    if (flag2)
+                    if (isSplit)
                     {
                         if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdReorder)
                         {
@@ -1091,10 +1091,10 @@ namespace propertiesManagerWPF
                     }
                     removeUpdateMyDataChildrenTempTables();
                 }
-                UIElement uIElement = getChildAt(row, column, m_valuesGrid);
-                if (uIElement != null)
+                UIElement nextFocus = getChildAt(row, column, m_valuesGrid);
+                if (nextFocus != null)
                 {
-                    uIElement.Focus();
+                    nextFocus.Focus();
                 }
             }
         }
@@ -1106,7 +1106,7 @@ namespace propertiesManagerWPF
         public void deleteRow(System.Windows.Controls.TextBox delBox)
         {
             int column = Grid.GetColumn(delBox);
-            int num = Grid.GetRow(delBox);
+            int row = Grid.GetRow(delBox);
             BindingExpression bindingExpression = delBox.GetBindingExpression(TextBox.TextProperty);
             bool isMultipleRows = false;
             if (bindingExpression != null)
@@ -1117,16 +1117,16 @@ namespace propertiesManagerWPF
                 isMultipleRows = (aCol != null && theTable != null);
                 if (isMultipleRows)
                 {
-                    List<PMColumn> list = new List<PMColumn>();
-                    foreach (PMColumn value in aRow.columns.Values)
+                    List<PMColumn> parentCols = new List<PMColumn>();
+                    foreach (PMColumn otherCol in aRow.columns.Values)
                     {
-                        if ((object)value != aCol)
+                        if ((object)otherCol != aCol)
                         {
-                            list.Add(value);
+                            parentCols.Add(otherCol);
                         }
                     }
-                    List<PMRow> list2 = theTable.findMatchingRows(list);
-                    isMultipleRows &= (list2.Count > 1);
+                    List<PMRow> matchingRows = theTable.findMatchingRows(parentCols);
+                    isMultipleRows &= (matchingRows.Count > 1);
                 }
                 if (isMultipleRows)
                 {
@@ -1139,28 +1139,28 @@ namespace propertiesManagerWPF
             if (isMultipleRows)
             {
                 m_valuesGrid.Children.Remove(delBox);
-                bool flag = true;
+                bool canDropLastRow = true;
                 for (int i = 0; i < m_valuesGrid.ColumnDefinitions.Count; i++)
                 {
                     // The last grid row is dropped only if no column, counting split buttons,
                     // reaches it.
                     if (findLastRowWithSplit(i) + 1 >= m_valuesGrid.RowDefinitions.Count)
                     {
-                        flag = false;
+                        canDropLastRow = false;
                     }
                 }
-                if (flag)
+                if (canDropLastRow)
                 {
                     m_valuesGrid.RowDefinitions.RemoveAt(m_valuesGrid.RowDefinitions.Count - 1);
                 }
                 // Shifts the boxes below the deleted one up by one within the same column. Row 0
                 // labels are never moved.
-                for (int num2 = num + 1; num2 < m_valuesGrid.RowDefinitions.Count; num2++)
+                for (int belowRow = row + 1; belowRow < m_valuesGrid.RowDefinitions.Count; belowRow++)
                 {
-                    UIElement uIElement = getChildAt(num2, column, m_valuesGrid);
-                    if (uIElement != null && Grid.GetRow(uIElement) > 0)
+                    UIElement element = getChildAt(belowRow, column, m_valuesGrid);
+                    if (element != null && Grid.GetRow(element) > 0)
                     {
-                        Grid.SetRow(uIElement, Grid.GetRow(uIElement) - 1);
+                        Grid.SetRow(element, Grid.GetRow(element) - 1);
                     }
                 }
             }
@@ -1173,15 +1173,15 @@ namespace propertiesManagerWPF
         {
             if (m_labelRows != null && valuesLookup != null)
             {
-                List<FrameworkElement> list = new List<FrameworkElement>();
+                List<FrameworkElement> staleLabels = new List<FrameworkElement>();
                 foreach (FrameworkElement key in m_labelRows.Keys)
                 {
                     if (m_labelRows[key] == toBeDeleted)
                     {
-                        list.Add(key);
+                        staleLabels.Add(key);
                     }
                 }
-                if (list.Count == 0)
+                if (staleLabels.Count == 0)
                 {
                     return;
                 }
@@ -1191,29 +1191,29 @@ namespace propertiesManagerWPF
                     return;
                 }
                 PMColumn cell = toBeDeleted.getCell(valuesLookup.column);
-                List<PMColumn> list2 = new List<PMColumn>();
-                foreach (PMColumn value in toBeDeleted.columns.Values)
+                List<PMColumn> parentCols = new List<PMColumn>();
+                foreach (PMColumn otherCol in toBeDeleted.columns.Values)
                 {
-                    if ((object)value != cell)
+                    if ((object)otherCol != cell)
                     {
-                        list2.Add(value);
+                        parentCols.Add(otherCol);
                     }
                 }
-                List<PMRow> list3 = table.findMatchingRows(list2);
-                PMRow pMRow = null;
-                foreach (PMRow pMRow2 in list3)
+                List<PMRow> matchingRows = table.findMatchingRows(parentCols);
+                PMRow replacement = null;
+                foreach (PMRow candidate in matchingRows)
                 {
-                    if (pMRow2 != toBeDeleted)
+                    if (candidate != toBeDeleted)
                     {
-                        pMRow = pMRow2;
+                        replacement = candidate;
                         break;
                     }
                 }
-                if (pMRow != null)
+                if (replacement != null)
                 {
-                    for (int i = 0; i < list.Count; i++)
+                    for (int i = 0; i < staleLabels.Count; i++)
                     {
-                        m_labelRows[list[i]] = pMRow;
+                        m_labelRows[staleLabels[i]] = replacement;
                     }
                 }
             }
@@ -1223,13 +1223,13 @@ namespace propertiesManagerWPF
             BindingExpression bindingExpression = parentTextBox.GetBindingExpression(TextBox.TextProperty);
             if (bindingExpression != null)
             {
-                foreach (PMColumn value in ((bindingExpression.DataItem as PMColumn).placementParent as PMRow).columns.Values)
+                foreach (PMColumn srcCol in ((bindingExpression.DataItem as PMColumn).placementParent as PMRow).columns.Values)
                 {
-                    if (!value.name.Equals(valuesLookup.column))
+                    if (!srcCol.name.Equals(valuesLookup.column))
                     {
-                        PMColumn pMColumn = PMColumn.AddNewColumn(sheet, aRow);
-                        pMColumn.name = value.name;
-                        pMColumn.theValue = value.theValue;
+                        PMColumn newCol = PMColumn.AddNewColumn(sheet, aRow);
+                        newCol.name = srcCol.name;
+                        newCol.theValue = srcCol.theValue;
                     }
                 }
                 addTrailingTextboxRow(col, aRow);
@@ -1265,14 +1265,14 @@ namespace propertiesManagerWPF
                     int row = Grid.GetRow(textBox);
                     int column = Grid.GetColumn(textBox);
                     PMVisibleElement.splitDuplicateCase theSplitCase;
-                    bool flag = checkSplitDuplicates(textBox, m_textBoxValue, "", PMVisibleElement.parentUpdateType.deleteValue, out theSplitCase);
+                    bool isSplit = checkSplitDuplicates(textBox, m_textBoxValue, "", PMVisibleElement.parentUpdateType.deleteValue, out theSplitCase);
                     // A blanked box is removed only if it is above the last row, so the trailing
                     // blank entry row stays.
                     if (row < findLastRow(column))
                     {
                         deleteRow(textBox);
                     }
-                    if (flag)
+                    if (isSplit)
                     {
                         if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdReorder)
                         {
@@ -1295,8 +1295,8 @@ namespace propertiesManagerWPF
                     else
                     {
                         PMVisibleElement.splitDuplicateCase theSplitCase;
-                        bool flag = checkSplitDuplicates(textBox, m_textBoxValue, textBox.Text, PMVisibleElement.parentUpdateType.addValue, out theSplitCase);
-                        if (flag)
+                        bool isSplit = checkSplitDuplicates(textBox, m_textBoxValue, textBox.Text, PMVisibleElement.parentUpdateType.addValue, out theSplitCase);
+                        if (isSplit)
                         {
                             if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdReorder)
                             {
@@ -1318,8 +1318,8 @@ namespace propertiesManagerWPF
                 else
                 {
                     PMVisibleElement.splitDuplicateCase theSplitCase;
-                    bool flag = checkSplitDuplicates(textBox, m_textBoxValue, textBox.Text, PMVisibleElement.parentUpdateType.changeValue, out theSplitCase);
-                    if (flag)
+                    bool isSplit = checkSplitDuplicates(textBox, m_textBoxValue, textBox.Text, PMVisibleElement.parentUpdateType.changeValue, out theSplitCase);
+                    if (isSplit)
                     {
                         if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdAddAndReorder)
                         {
@@ -1361,12 +1361,12 @@ namespace propertiesManagerWPF
             if (theBox != null && theBox.Text != "")
             {
                 int column = Grid.GetColumn(theBox);
-                int num = 0;
+                int firstRow = 0;
                 if (m_valuesGrid.ColumnDefinitions.Count > 1)
                 {
-                    num = 1;
+                    firstRow = 1;
                 }
-                for (int i = num; i < m_valuesGrid.RowDefinitions.Count; i++)
+                for (int i = firstRow; i < m_valuesGrid.RowDefinitions.Count; i++)
                 {
                     System.Windows.Controls.TextBox textBox = getChildAt(i, column, m_valuesGrid) as System.Windows.Controls.TextBox;
                     if (textBox != null && (object)textBox != theBox && textBox.Text == theBox.Text)
@@ -1392,38 +1392,38 @@ namespace propertiesManagerWPF
             {
                 int theStartingRow = Grid.GetRow(sender as System.Windows.Controls.TextBox);
                 int theStartingColumn = Grid.GetColumn(sender as System.Windows.Controls.TextBox);
-                string[] array = ((string)e.DataObject.GetData(typeof(string))).Split(new string[]
+                string[] lines = ((string)e.DataObject.GetData(typeof(string))).Split(new string[]
                 {
                     "\r\n"
                 }, StringSplitOptions.None);
-                string[][] array2 = new string[array.Length][];
-                for (int j = 0; j < array.Length; j++)
+                string[][] cells = new string[lines.Length][];
+                for (int j = 0; j < lines.Length; j++)
                 {
-                    array2[j] = array[j].Split(new string[]
+                    cells[j] = lines[j].Split(new string[]
                     {
                         "\t"
                     }, StringSplitOptions.None);
                 }
-                Dictionary<int, List<string>> pasteDataGrid = iProcessRawPasteData(array2, theStartingRow, theStartingColumn);
+                Dictionary<int, List<string>> pasteDataGrid = iProcessRawPasteData(cells, theStartingRow, theStartingColumn);
                 preUpdateMyDataChildren();
-                bool flag = false;
-                foreach (int num in pasteDataGrid.Keys)
+                bool hasAdds = false;
+                foreach (int col in pasteDataGrid.Keys)
                 {
-                    List<string> list = pasteDataGrid[num];
+                    List<string> values = pasteDataGrid[col];
                     int k = 0;
-                    int num2 = theStartingRow;
-                    for (; k < list.Count; k++)
+                    int row = theStartingRow;
+                    for (; k < values.Count; k++)
                     {
-                        TextBox textBox = getChildAt(num2, num, m_valuesGrid) as TextBox;
+                        TextBox textBox = getChildAt(row, col, m_valuesGrid) as TextBox;
                         // Pass 1 fills only empty boxes, so those count as additions rather than
                         // changes.
-                        if (textBox != null && textBox.Text.Length == 0 && list[k].Length > 0)
+                        if (textBox != null && textBox.Text.Length == 0 && values[k].Length > 0)
                         {
-                            textBox.Text = list[k];
-                            PMVisibleElement.splitDuplicateCase splitDuplicateCase;
-                            if (checkSplitDuplicates(textBox, "", textBox.Text, PMVisibleElement.parentUpdateType.addValue, out splitDuplicateCase))
+                            textBox.Text = values[k];
+                            PMVisibleElement.splitDuplicateCase theSplitCase;
+                            if (checkSplitDuplicates(textBox, "", textBox.Text, PMVisibleElement.parentUpdateType.addValue, out theSplitCase))
                             {
-                                if (splitDuplicateCase == PMVisibleElement.splitDuplicateCase.sdReorder)
+                                if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdReorder)
                                 {
                                     updateMyDataChildren(PMVisibleElement.parentUpdateType.reorder);
                                     updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.reorder);
@@ -1433,41 +1433,41 @@ namespace propertiesManagerWPF
                             }
                             else
                             {
-                                flag = true;
+                                hasAdds = true;
                             }
                         }
-                        num2++;
+                        row++;
                     }
                 }
-                if (flag)
+                if (hasAdds)
                 {
                     updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.addValue);
                     updateMyDataChildren(PMVisibleElement.parentUpdateType.addValue);
                 }
                 removeUpdateMyDataChildrenTempTables();
                 preUpdateMyDataChildren();
-                bool flag2 = false;
-                Dictionary<int, int> dictionary = new Dictionary<int, int>();
-                foreach (int num3 in pasteDataGrid.Keys)
+                bool hasChanges = false;
+                Dictionary<int, int> appendStart = new Dictionary<int, int>();
+                foreach (int col in pasteDataGrid.Keys)
                 {
-                    List<string> list2 = pasteDataGrid[num3];
-                    int num4 = 0;
-                    int num5 = theStartingRow;
+                    List<string> values = pasteDataGrid[col];
+                    int pasteIndex = 0;
+                    int row = theStartingRow;
                     // Pass 2 stops a column at the first row with no box. It records the pasted
                     // index there so pass 3 can create rows from that point on.
-                    for (; num4 < list2.Count && !dictionary.ContainsKey(num3); num4++)
+                    for (; pasteIndex < values.Count && !appendStart.ContainsKey(col); pasteIndex++)
                     {
-                        TextBox textBox2 = getChildAt(num5, num3, m_valuesGrid) as TextBox;
-                        if (textBox2 != null)
+                        TextBox textBox = getChildAt(row, col, m_valuesGrid) as TextBox;
+                        if (textBox != null)
                         {
-                            if (list2[num4].Length > 0)
+                            if (values[pasteIndex].Length > 0)
                             {
-                                string text = textBox2.Text;
-                                textBox2.Text = list2[num4];
-                                PMVisibleElement.splitDuplicateCase splitDuplicateCase;
-                                if (checkSplitDuplicates(textBox2, text, textBox2.Text, PMVisibleElement.parentUpdateType.changeValue, out splitDuplicateCase))
+                                string oldText = textBox.Text;
+                                textBox.Text = values[pasteIndex];
+                                PMVisibleElement.splitDuplicateCase theSplitCase;
+                                if (checkSplitDuplicates(textBox, oldText, textBox.Text, PMVisibleElement.parentUpdateType.changeValue, out theSplitCase))
                                 {
-                                    if (splitDuplicateCase == PMVisibleElement.splitDuplicateCase.sdAddAndReorder)
+                                    if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdAddAndReorder)
                                     {
                                         // An add-and-reorder split here triggers an addValue
                                         // update, while textboxLostFocus uses addReorder for the
@@ -1477,14 +1477,14 @@ namespace propertiesManagerWPF
                                         removeUpdateMyDataChildrenTempTables();
                                         preUpdateMyDataChildren();
                                     }
-                                    else if (splitDuplicateCase == PMVisibleElement.splitDuplicateCase.sdSubtractAndReorder)
+                                    else if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdSubtractAndReorder)
                                     {
                                         updateMyDataChildren(PMVisibleElement.parentUpdateType.subtractReorder);
                                         updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.subtractReorder);
                                         removeUpdateMyDataChildrenTempTables();
                                         preUpdateMyDataChildren();
                                     }
-                                    else if (splitDuplicateCase == PMVisibleElement.splitDuplicateCase.sdReorder)
+                                    else if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdReorder)
                                     {
                                         updateMyDataChildren(PMVisibleElement.parentUpdateType.reorder);
                                         updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.reorder);
@@ -1494,61 +1494,61 @@ namespace propertiesManagerWPF
                                 }
                                 else
                                 {
-                                    flag2 = true;
+                                    hasChanges = true;
                                 }
                             }
                         }
                         else
                         {
-                            dictionary[num3] = num4;
+                            appendStart[col] = pasteIndex;
                         }
-                        num5++;
+                        row++;
                     }
                 }
-                if (flag2)
+                if (hasChanges)
                 {
                     updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.changeValue);
                     updateMyDataChildren(PMVisibleElement.parentUpdateType.changeValue);
                 }
                 removeUpdateMyDataChildrenTempTables();
-                bool flag3 = false;
-                if (dictionary.Count > 0)
+                bool hasAppends = false;
+                if (appendStart.Count > 0)
                 {
-                    int num6 = 0;
+                    int dummyCount = 0;
                     preUpdateMyDataChildren();
-                    foreach (int num7 in pasteDataGrid.Keys)
+                    foreach (int col in pasteDataGrid.Keys)
                     {
-                        if (dictionary.ContainsKey(num7))
+                        if (appendStart.ContainsKey(col))
                         {
-                            List<string> list3 = pasteDataGrid[num7];
-                            int num8 = dictionary[num7];
-                            int l = num8;
-                            // The new row goes right after the row bound to the box above (num9 -
+                            List<string> values = pasteDataGrid[col];
+                            int startIndex = appendStart[col];
+                            int l = startIndex;
+                            // The new row goes right after the row bound to the box above (row -
                             // 1), copying its parent columns so it joins the same group.
-                            int num9 = theStartingRow + num8;
-                            for (; l < list3.Count; l++)
+                            int row = theStartingRow + startIndex;
+                            for (; l < values.Count; l++)
                             {
-                                System.Windows.Controls.TextBox textBox3 = getChildAt(num9 - 1, num7, m_valuesGrid) as System.Windows.Controls.TextBox;
-                                if (textBox3 != null && textBox3.GetBindingExpression(TextBox.TextProperty) != null)
+                                System.Windows.Controls.TextBox aboveBox = getChildAt(row - 1, col, m_valuesGrid) as System.Windows.Controls.TextBox;
+                                if (aboveBox != null && aboveBox.GetBindingExpression(TextBox.TextProperty) != null)
                                 {
-                                    PMRow pMRow = (textBox3.GetBindingExpression(TextBox.TextProperty).DataItem as PMColumn).placementParent as PMRow;
-                                    int placementChildIndex = (pMRow.placementParent as PMTable).GetPlacementChildIndex(pMRow.id);
-                                    PMRow pMRow2 = PMRow.AddNewRow(sheet, pMRow.placementParent as PMElementNode, placementChildIndex + 1);
-                                    foreach (PMColumn value in pMRow.columns.Values)
+                                    PMRow aboveRow = (aboveBox.GetBindingExpression(TextBox.TextProperty).DataItem as PMColumn).placementParent as PMRow;
+                                    int placementChildIndex = (aboveRow.placementParent as PMTable).GetPlacementChildIndex(aboveRow.id);
+                                    PMRow newRow = PMRow.AddNewRow(sheet, aboveRow.placementParent as PMElementNode, placementChildIndex + 1);
+                                    foreach (PMColumn srcCol in aboveRow.columns.Values)
                                     {
-                                        if (!value.name.Equals(valuesLookup.column))
+                                        if (!srcCol.name.Equals(valuesLookup.column))
                                         {
-                                            PMColumn pMColumn = PMColumn.AddNewColumn(sheet, pMRow2);
-                                            pMColumn.name = value.name;
-                                            pMColumn.theValue = value.theValue;
+                                            PMColumn newCol = PMColumn.AddNewColumn(sheet, newRow);
+                                            newCol.name = srcCol.name;
+                                            newCol.theValue = srcCol.theValue;
                                         }
                                     }
-                                    PMColumn pMColumn2 = PMColumn.AddNewColumn(sheet, pMRow2);
-                                    pMColumn2.name = valuesLookup.column;
-                                    string text2 = "";
-                                    if (list3[l].Length > 0)
+                                    PMColumn valueCol = PMColumn.AddNewColumn(sheet, newRow);
+                                    valueCol.name = valuesLookup.column;
+                                    string placeholder = "";
+                                    if (values[l].Length > 0)
                                     {
-                                        pMColumn2.theValue = list3[l];
+                                        valueCol.theValue = values[l];
                                     }
                                     else
                                     {
@@ -1556,18 +1556,18 @@ namespace propertiesManagerWPF
                                         // pasted values aligned. It gets a numbered placeholder
                                         // value, and the placeholder is not sent through duplicate
                                         // splitting.
-                                        string text3 = "dummy";
-                                        int num10 = num6++;
-                                        text2 = text3 + num10.ToString();
-                                        pMColumn2.theValue = text2;
+                                        string dummyPrefix = "dummy";
+                                        int dummyIndex = dummyCount++;
+                                        placeholder = dummyPrefix + dummyIndex.ToString();
+                                        valueCol.theValue = placeholder;
                                     }
-                                    System.Windows.Controls.TextBox theBox = addTextBoxRow(num9, num7, pMRow2);
-                                    if (pMColumn2.theValue != null && !pMColumn2.theValue.Equals("") && !pMColumn2.theValue.Equals(text2))
+                                    System.Windows.Controls.TextBox theBox = addTextBoxRow(row, col, newRow);
+                                    if (valueCol.theValue != null && !valueCol.theValue.Equals("") && !valueCol.theValue.Equals(placeholder))
                                     {
-                                        PMVisibleElement.splitDuplicateCase splitDuplicateCase;
-                                        if (checkSplitDuplicates(theBox, "", pMColumn2.theValue, PMVisibleElement.parentUpdateType.addValue, out splitDuplicateCase))
+                                        PMVisibleElement.splitDuplicateCase theSplitCase;
+                                        if (checkSplitDuplicates(theBox, "", valueCol.theValue, PMVisibleElement.parentUpdateType.addValue, out theSplitCase))
                                         {
-                                            if (splitDuplicateCase == PMVisibleElement.splitDuplicateCase.sdReorder)
+                                            if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdReorder)
                                             {
                                                 updateMyDataChildren(PMVisibleElement.parentUpdateType.reorder);
                                                 updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.reorder);
@@ -1577,45 +1577,45 @@ namespace propertiesManagerWPF
                                         }
                                         else
                                         {
-                                            flag3 = true;
+                                            hasAppends = true;
                                         }
                                     }
                                     else
                                     {
-                                        flag3 = true;
+                                        hasAppends = true;
                                     }
                                 }
-                                num9++;
+                                row++;
                             }
                         }
                     }
-                    if (flag3)
+                    if (hasAppends)
                     {
                         updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.addValue);
                         updateMyDataChildren(PMVisibleElement.parentUpdateType.addValue);
                     }
                     removeUpdateMyDataChildrenTempTables();
                 }
-                bool flag4 = false;
+                bool hasDeletes = false;
                 preUpdateMyDataChildren();
                 // Pass 4 handles empty pasted cells. It blanks the box and treats the change as a
                 // deletion.
-                foreach (int num11 in pasteDataGrid.Keys)
+                foreach (int col in pasteDataGrid.Keys)
                 {
-                    List<string> list4 = pasteDataGrid[num11];
-                    int num12 = 0;
-                    int num13 = theStartingRow;
-                    for (; num12 < list4.Count; num12++)
+                    List<string> values = pasteDataGrid[col];
+                    int pasteIndex = 0;
+                    int row = theStartingRow;
+                    for (; pasteIndex < values.Count; pasteIndex++)
                     {
-                        System.Windows.Controls.TextBox textBox4 = getChildAt(num13, num11, m_valuesGrid) as System.Windows.Controls.TextBox;
-                        if (textBox4 != null && list4[num12].Length == 0)
+                        System.Windows.Controls.TextBox textBox = getChildAt(row, col, m_valuesGrid) as System.Windows.Controls.TextBox;
+                        if (textBox != null && values[pasteIndex].Length == 0)
                         {
-                            string text4 = textBox4.Text;
-                            textBox4.Text = list4[num12];
-                            PMVisibleElement.splitDuplicateCase splitDuplicateCase;
-                            if (checkSplitDuplicates(textBox4, text4, "", PMVisibleElement.parentUpdateType.deleteValue, out splitDuplicateCase))
+                            string oldText = textBox.Text;
+                            textBox.Text = values[pasteIndex];
+                            PMVisibleElement.splitDuplicateCase theSplitCase;
+                            if (checkSplitDuplicates(textBox, oldText, "", PMVisibleElement.parentUpdateType.deleteValue, out theSplitCase))
                             {
-                                if (splitDuplicateCase == PMVisibleElement.splitDuplicateCase.sdReorder)
+                                if (theSplitCase == PMVisibleElement.splitDuplicateCase.sdReorder)
                                 {
                                     updateMyDataChildren(PMVisibleElement.parentUpdateType.reorder);
                                     updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.reorder);
@@ -1625,13 +1625,13 @@ namespace propertiesManagerWPF
                             }
                             else
                             {
-                                flag4 = true;
+                                hasDeletes = true;
                             }
                         }
-                        num13++;
+                        row++;
                     }
                 }
-                if (flag4)
+                if (hasDeletes)
                 {
                     updateMyVisibilityChildren(PMVisibleElement.parentUpdateType.deleteValue);
                     updateMyDataChildren(PMVisibleElement.parentUpdateType.deleteValue);
@@ -1660,84 +1660,84 @@ namespace propertiesManagerWPF
         /// </summary>
         private Dictionary<int, List<string>> iProcessRawPasteData(string[][] pastedGrid, int offsetRow, int offsetCol)
         {
-            int num = pastedGrid.Length;
-            if (num > 0)
+            int lineCount = pastedGrid.Length;
+            if (lineCount > 0)
             {
                 // Copied spreadsheet text ends with a line break, so splitting on "\r\n" leaves a
                 // trailing empty line. It is dropped so it does not paste as a blank row.
-                string[] array = pastedGrid[num - 1];
-                if (array == null || array.Length == 0 || (1 == array.Length && array[0].Length == 0))
+                string[] lastLine = pastedGrid[lineCount - 1];
+                if (lastLine == null || lastLine.Length == 0 || (1 == lastLine.Length && lastLine[0].Length == 0))
                 {
-                    num--;
+                    lineCount--;
                 }
             }
-            Dictionary<int, List<string>> dictionary = new Dictionary<int, List<string>>();
-            int num2 = offsetCol;
-            int num3 = 0;
-            while (num2 < m_valuesGrid.ColumnDefinitions.Count)
+            Dictionary<int, List<string>> columnValues = new Dictionary<int, List<string>>();
+            int col = offsetCol;
+            int pasteCol = 0;
+            while (col < m_valuesGrid.ColumnDefinitions.Count)
             {
-                dictionary[num2] = new List<string>();
+                columnValues[col] = new List<string>();
                 // Row 1 is tried first because row 0 holds the parent label border when parents
                 // exist. Row 0 is used when there are no parents.
-                System.Windows.Controls.TextBox textBox = getChildAt(1, num2, m_valuesGrid) as System.Windows.Controls.TextBox;
-                if (textBox == null)
+                System.Windows.Controls.TextBox firstBox = getChildAt(1, col, m_valuesGrid) as System.Windows.Controls.TextBox;
+                if (firstBox == null)
                 {
-                    textBox = (getChildAt(0, num2, m_valuesGrid) as System.Windows.Controls.TextBox);
+                    firstBox = (getChildAt(0, col, m_valuesGrid) as System.Windows.Controls.TextBox);
                 }
-                if (textBox != null && textBox.GetBindingExpression(TextBox.TextProperty) != null)
+                if (firstBox != null && firstBox.GetBindingExpression(TextBox.TextProperty) != null)
                 {
-                    PMColumn aCol = textBox.GetBindingExpression(TextBox.TextProperty).DataItem as PMColumn;
-                    PMRow pMRow = aCol.placementParent as PMRow;
-                    PMTable pMTable = pMRow.placementParent as PMTable;
-                    List<PMColumn> list = new List<PMColumn>();
-                    foreach (PMColumn value in pMRow.columns.Values)
+                    PMColumn aCol = firstBox.GetBindingExpression(TextBox.TextProperty).DataItem as PMColumn;
+                    PMRow boundRow = aCol.placementParent as PMRow;
+                    PMTable theTable = boundRow.placementParent as PMTable;
+                    List<PMColumn> parentCols = new List<PMColumn>();
+                    foreach (PMColumn otherCol in boundRow.columns.Values)
                     {
-                        if ((object)value != aCol)
+                        if ((object)otherCol != aCol)
                         {
-                            list.Add(value);
+                            parentCols.Add(otherCol);
                         }
                     }
                     // These are the rows that share this box's parent values, so duplicates are
                     // checked only within one parent group.
-                    List<PMRow> list2 = pMTable.findMatchingRows(list);
-                    Dictionary<string, int> dictionary2 = new Dictionary<string, int>();
-                    foreach (PMRow pMRow2 in list2)
+                    List<PMRow> matchingRows = theTable.findMatchingRows(parentCols);
+                    Dictionary<string, int> presentValues = new Dictionary<string, int>();
+                    foreach (PMRow groupRow in matchingRows)
                     {
-                        PMColumn cell = pMRow2.getCell(aCol.name);
+                        PMColumn cell = groupRow.getCell(aCol.name);
                         if (cell != null && cell.theValue.Length > 0)
                         {
-                            dictionary2[cell.theValue] = 0;
+                            presentValues[cell.theValue] = 0;
                         }
                     }
-                    int num4 = 0;
-                    int num5 = offsetRow;
-                    for (; num4 < num; num4++)
+                    int pasteRow = 0;
+                    int row = offsetRow;
+                    for (; pasteRow < lineCount; pasteRow++)
                     {
                         // A pasted line with fewer tab-separated cells than this column index adds
                         // nothing to this column. The target row still advances.
-                        if (num3 < pastedGrid[num4].Length)
+                        if (pasteCol < pastedGrid[pasteRow].Length)
                         {
-                            System.Windows.Controls.TextBox textBox2 = getChildAt(num5, num2, m_valuesGrid) as System.Windows.Controls.TextBox;
-                            if (textBox2 != null && textBox2.Text.Length > 0)
+                            System.Windows.Controls.TextBox targetBox = getChildAt(row, col, m_valuesGrid) as System.Windows.Controls.TextBox;
+                            if (targetBox != null && targetBox.Text.Length > 0)
                             {
-                                dictionary2.Remove(textBox2.Text);
+                                presentValues.Remove(targetBox.Text);
                             }
-                            if (pastedGrid[num4][num3] != null && (pastedGrid[num4][num3].Length == 0 || !dictionary2.ContainsKey(pastedGrid[num4][num3])))
+                            if (pastedGrid[pasteRow][pasteCol] != null && (pastedGrid[pasteRow][pasteCol].Length == 0 || !presentValues.ContainsKey(pastedGrid[pasteRow][pasteCol])))
                             {
-                                if (pastedGrid[num4][num3].Length > 0)
+                                if (pastedGrid[pasteRow][pasteCol].Length > 0)
                                 {
-                                    dictionary2[pastedGrid[num4][num3]] = 0;
+                                    presentValues[pastedGrid[pasteRow][pasteCol]] = 0;
                                 }
-                                dictionary[num2].Add(pastedGrid[num4][num3]);
+                                columnValues[col].Add(pastedGrid[pasteRow][pasteCol]);
                             }
                         }
-                        num5++;
+                        row++;
                     }
                 }
-                num2++;
-                num3++;
+                col++;
+                pasteCol++;
             }
-            return dictionary;
+            return columnValues;
         }
         public void cleanupEmptyRows()
         {
@@ -1752,16 +1752,16 @@ namespace propertiesManagerWPF
         /// </summary>
         public int blankRows(int col)
         {
-            int num = 0;
-            for (int num2 = findLastRow(col); num2 >= 0; num2--)
+            int count = 0;
+            for (int row = findLastRow(col); row >= 0; row--)
             {
-                UIElement uIElement = getChildAt(num2, col, m_valuesGrid);
-                if (uIElement is System.Windows.Controls.TextBox && (uIElement as System.Windows.Controls.TextBox).Text.Equals(""))
+                UIElement element = getChildAt(row, col, m_valuesGrid);
+                if (element is System.Windows.Controls.TextBox && (element as System.Windows.Controls.TextBox).Text.Equals(""))
                 {
-                    num++;
+                    count++;
                 }
             }
-            return num;
+            return count;
         }
         /// <summary>
         /// Returns the last row in the column that holds something other than a split Button. It
@@ -1769,12 +1769,12 @@ namespace propertiesManagerWPF
         /// </summary>
         public int findLastRow(int col)
         {
-            for (int num = m_valuesGrid.RowDefinitions.Count - 1; num >= 0; num--)
+            for (int row = m_valuesGrid.RowDefinitions.Count - 1; row >= 0; row--)
             {
-                UIElement uIElement = getChildAt(num, col, m_valuesGrid);
-                if (uIElement != null && !(uIElement is System.Windows.Controls.Button))
+                UIElement element = getChildAt(row, col, m_valuesGrid);
+                if (element != null && !(element is System.Windows.Controls.Button))
                 {
-                    return num;
+                    return row;
                 }
             }
             return 0;
@@ -1784,11 +1784,11 @@ namespace propertiesManagerWPF
         /// </summary>
         public int findLastRowWithSplit(int col)
         {
-            for (int num = m_valuesGrid.RowDefinitions.Count - 1; num >= 0; num--)
+            for (int row = m_valuesGrid.RowDefinitions.Count - 1; row >= 0; row--)
             {
-                if (getChildAt(num, col, m_valuesGrid) != null)
+                if (getChildAt(row, col, m_valuesGrid) != null)
                 {
-                    return num;
+                    return row;
                 }
             }
             return 0;
@@ -1799,21 +1799,21 @@ namespace propertiesManagerWPF
         /// </summary>
         public void addMiddleTextboxRow(int row, int col, PMRow newRow)
         {
-            PMTable pMTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
-            PMColumn pMColumn = PMColumn.AddNewColumn(sheet, newRow);
-            pMColumn.name = valuesLookup.column;
-            pMColumn.theValue = "";
-            int num = 0;
-            System.Windows.UIElement uIElement = getChildAt(findLastRow(col) + 1, col, m_valuesGrid);
-            if (uIElement != null && uIElement is System.Windows.Controls.Button)
+            PMTable lookupTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
+            PMColumn valueCol = PMColumn.AddNewColumn(sheet, newRow);
+            valueCol.name = valuesLookup.column;
+            valueCol.theValue = "";
+            int splitButtonRows = 0;
+            System.Windows.UIElement afterLast = getChildAt(findLastRow(col) + 1, col, m_valuesGrid);
+            if (afterLast != null && afterLast is System.Windows.Controls.Button)
             {
-                num = 1;
+                splitButtonRows = 1;
             }
-            if (m_valuesGrid.RowDefinitions.Count <= findLastRow(col) + 1 + num)
+            if (m_valuesGrid.RowDefinitions.Count <= findLastRow(col) + 1 + splitButtonRows)
             {
-                RowDefinition item = new RowDefinition();
-                item.MaxHeight = 30.0;
-                m_valuesGrid.RowDefinitions.Add(item);
+                RowDefinition rowDefinition = new RowDefinition();
+                rowDefinition.MaxHeight = 30.0;
+                m_valuesGrid.RowDefinitions.Add(rowDefinition);
             }
             foreach (System.Windows.UIElement child in m_valuesGrid.Children)
             {
@@ -1834,20 +1834,20 @@ namespace propertiesManagerWPF
         /// </summary>
         public void addTrailingTextboxRow(int col, PMRow newRow, string value)
         {
-            PMTable pMTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
-            PMColumn pMColumn = PMColumn.AddNewColumn(sheet, newRow);
-            pMColumn.name = valuesLookup.column;
-            pMColumn.theValue = value;
-            int num = 0;
-            for (int num2 = m_valuesGrid.RowDefinitions.Count - 1; num2 >= 0; num2--)
+            PMTable lookupTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
+            PMColumn valueCol = PMColumn.AddNewColumn(sheet, newRow);
+            valueCol.name = valuesLookup.column;
+            valueCol.theValue = value;
+            int lastBoxRow = 0;
+            for (int row = m_valuesGrid.RowDefinitions.Count - 1; row >= 0; row--)
             {
-                if (getChildAt(num2, col, m_valuesGrid) is System.Windows.Controls.TextBox)
+                if (getChildAt(row, col, m_valuesGrid) is System.Windows.Controls.TextBox)
                 {
-                    num = num2;
+                    lastBoxRow = row;
                     break;
                 }
             }
-            addTextBoxRow(num + 1, col, newRow);
+            addTextBoxRow(lastBoxRow + 1, col, newRow);
         }
         /// <summary>
         /// Wraps the four-argument version. Exceptions are shown in a debug message box and null is
@@ -1873,7 +1873,7 @@ namespace propertiesManagerWPF
         /// </summary>
         public System.Windows.Controls.TextBox addTextBoxRow(int row, int col, PMRow bindingRow, bool bCheckSplit)
         {
-            int num = 0;
+            int rowOffset = 0;
             PMColumn cell = bindingRow.getCell(valuesLookup.column);
             System.Windows.Controls.TextBox textBox = PMComboBoxCellManager.Instance.getOrAddTextBox(sheet.m_pmWindow.Resources);
             Grid.SetRow(textBox, row);
@@ -1889,11 +1889,11 @@ namespace propertiesManagerWPF
             textBox.AddHandler(UIElement.GotFocusEvent, new RoutedEventHandler(textboxGotFocus));
             textBox.AddHandler(DataObject.PastingEvent, new DataObjectPastingEventHandler(FormatPastingInput));
             textBox.PreviewMouseRightButtonDown += new MouseButtonEventHandler(onPreviewRMBTextBox);
-            if (m_valuesGrid.RowDefinitions.Count <= row + num)
+            if (m_valuesGrid.RowDefinitions.Count <= row + rowOffset)
             {
-                RowDefinition item = new RowDefinition();
-                item.MaxHeight = 30.0;
-                m_valuesGrid.RowDefinitions.Add(item);
+                RowDefinition rowDefinition = new RowDefinition();
+                rowDefinition.MaxHeight = 30.0;
+                m_valuesGrid.RowDefinitions.Add(rowDefinition);
             }
             m_valuesGrid.Children.Add(textBox);
             return textBox;
@@ -1905,23 +1905,23 @@ namespace propertiesManagerWPF
         public override void splitRange(object sender, RoutedEventArgs re)
         {
             int minOnly = -1;
-            System.Windows.Controls.ContentControl contentControl = findLabelFromButton(sender, out minOnly);
+            System.Windows.Controls.ContentControl labelControl = findLabelFromButton(sender, out minOnly);
             if (minOnly == -1)
             {
                 minOnly = CurrentDataParentList.Count - 1;
             }
             System.Windows.Controls.Border border = null;
-            if (contentControl != null)
+            if (labelControl != null)
             {
-                border = findBorderFromLabel(contentControl);
+                border = findBorderFromLabel(labelControl);
             }
             if (border != null)
             {
                 int row = Grid.GetRow(border);
                 int column = Grid.GetColumn(border);
                 PMTable sPTable = sheet.GetIdElement(valuesLookup.table) as PMTable;
-                PMRow pMRow = null;
-                pMRow = (m_labelRows[contentControl] as PMRow);
+                PMRow labelRow = null;
+                labelRow = (m_labelRows[labelControl] as PMRow);
                 // This assumes the last item in the column is a bound TextBox. A null result there
                 // would throw.
                 BindingExpression bindingExpression = (getChildAt(findLastRow(column), column, m_valuesGrid) as System.Windows.Controls.TextBox).GetBindingExpression(TextBox.TextProperty);
@@ -1934,9 +1934,9 @@ namespace propertiesManagerWPF
                         lastRow = (aCol.placementParent as PMRow);
                     }
                 }
-                if (pMRow != null)
+                if (labelRow != null)
                 {
-                    splitColumns(sPTable, pMRow, lastRow, minOnly);
+                    splitColumns(sPTable, labelRow, lastRow, minOnly);
                 }
             }
         }
@@ -1950,97 +1950,97 @@ namespace propertiesManagerWPF
         public bool splitColumns(PMTable splitTable, PMRow splitRow, PMRow lastRow, int parentIndex)
         {
             splitTable.sortTable(this);
-            PMElementNode pMElementNode = CurrentDataParentList[parentIndex] as PMElementNode;
-            string min = splitRow.getCellValue(pMElementNode.id + "_min");
-            string max = splitRow.getCellValue(pMElementNode.id + "_max");
-            string incVal = splitRow.getCellValue(pMElementNode.id + "_inc");
+            PMElementNode theParent = CurrentDataParentList[parentIndex] as PMElementNode;
+            string min = splitRow.getCellValue(theParent.id + "_min");
+            string max = splitRow.getCellValue(theParent.id + "_max");
+            string incVal = splitRow.getCellValue(theParent.id + "_inc");
             string median = "";
-            decimal num;
-            num = Decimal.Zero;
-            decimal num2;
-            num2 = Decimal.Zero;
-            decimal decimal3;
-            decimal3 = Decimal.One;
-            if (Decimal.TryParse(min, out num) && Decimal.TryParse(max, out num2) && Decimal.TryParse(incVal, out decimal3))
+            decimal minNum;
+            minNum = Decimal.Zero;
+            decimal maxNum;
+            maxNum = Decimal.Zero;
+            decimal incNum;
+            incNum = Decimal.One;
+            if (Decimal.TryParse(min, out minNum) && Decimal.TryParse(max, out maxNum) && Decimal.TryParse(incVal, out incNum))
             {
-                if (num2 - num <= decimal3)
+                if (maxNum - minNum <= incNum)
                 {
                     return false;
                 }
-                decimal num4;
-                num4 = (num2 - num) / 2;
-                decimal num5;
-                num5 = num + num4;
-                median = num5.ToString();
+                decimal halfRange;
+                halfRange = (maxNum - minNum) / 2;
+                decimal medianNum;
+                medianNum = minNum + halfRange;
+                median = medianNum.ToString();
             }
-            List<PMColumn> list = new List<PMColumn>();
-            foreach (PMColumn value in splitRow.columns.Values)
+            List<PMColumn> parentCols = new List<PMColumn>();
+            foreach (PMColumn otherCol in splitRow.columns.Values)
             {
                 // Columns starting with this control's id are its own values. Excluding them
                 // matches every row in the same parent group.
-                if (!value.name.StartsWith(id + "_"))
+                if (!otherCol.name.StartsWith(id + "_"))
                 {
-                    list.Add(value);
+                    parentCols.Add(otherCol);
                 }
             }
-            List<PMRow> list2 = splitTable.findMatchingRows(list);
-            string text = pMElementNode.id + "_origMin";
-            string text2 = pMElementNode.id + "_origMax";
-            string text3 = pMElementNode.id + "_min";
-            string text4 = pMElementNode.id + "_max";
-            foreach (PMRow pMRow in list2)
+            List<PMRow> groupRows = splitTable.findMatchingRows(parentCols);
+            string origMinName = theParent.id + "_origMin";
+            string origMaxName = theParent.id + "_origMax";
+            string minName = theParent.id + "_min";
+            string maxName = theParent.id + "_max";
+            foreach (PMRow groupRow in groupRows)
             {
                 // The original bounds are saved once, before the first split overwrites min and
                 // max, so getOriginMin and getOriginMax keep the unsplit range.
-                if (pMRow.getCell(text) == null && pMRow.getCell(text3) != null)
+                if (groupRow.getCell(origMinName) == null && groupRow.getCell(minName) != null)
                 {
-                    PMColumn pMColumn = PMColumn.AddNewColumn(sheet, pMRow);
-                    pMColumn.name = text;
-                    pMColumn.theValue = pMRow.getCellValue(text3);
+                    PMColumn origMinCol = PMColumn.AddNewColumn(sheet, groupRow);
+                    origMinCol.name = origMinName;
+                    origMinCol.theValue = groupRow.getCellValue(minName);
                 }
-                if (pMRow.getCell(text2) == null && pMRow.getCell(text4) != null)
+                if (groupRow.getCell(origMaxName) == null && groupRow.getCell(maxName) != null)
                 {
-                    PMColumn pMColumn2 = PMColumn.AddNewColumn(sheet, pMRow);
-                    pMColumn2.name = text2;
-                    pMColumn2.theValue = pMRow.getCellValue(text4);
+                    PMColumn origMaxCol = PMColumn.AddNewColumn(sheet, groupRow);
+                    origMaxCol.name = origMaxName;
+                    origMaxCol.theValue = groupRow.getCellValue(maxName);
                 }
-                pMRow.getCell(text4).theValue = median;
+                groupRow.getCell(maxName).theValue = median;
             }
-            int num6 = 0;
-            PMRow pMRow2 = list2[0];
+            int anchorIndex = 0;
+            PMRow firstRow = groupRows[0];
             if (lastRow != null)
             {
-                num6 = splitTable.getRowIndex(lastRow);
+                anchorIndex = splitTable.getRowIndex(lastRow);
             }
             else
             {
-                num6 = splitTable.getRowIndex(pMRow2);
+                anchorIndex = splitTable.getRowIndex(firstRow);
             }
-            if (num6 == -1)
+            if (anchorIndex == -1)
             {
-                num6 = 0;
+                anchorIndex = 0;
             }
             // Inserting at the same index in reverse order leaves the copies in their original
             // group order after the anchor row.
-            for (int i = list2.Count - 1; i >= 0; i--)
+            for (int i = groupRows.Count - 1; i >= 0; i--)
             {
-                PMRow pMRow3 = list2[i];
-                PMRow pMRow4 = PMRow.AddNewRow(sheet, splitTable, num6 + 1);
-                foreach (PMColumn value2 in pMRow3.columns.Values)
+                PMRow srcRow = groupRows[i];
+                PMRow newRow = PMRow.AddNewRow(sheet, splitTable, anchorIndex + 1);
+                foreach (PMColumn srcCol in srcRow.columns.Values)
                 {
-                    PMColumn pMColumn3 = PMColumn.AddNewColumn(sheet, pMRow4);
-                    pMColumn3.name = value2.name;
-                    if (pMColumn3.name == text3)
+                    PMColumn newCol = PMColumn.AddNewColumn(sheet, newRow);
+                    newCol.name = srcCol.name;
+                    if (newCol.name == minName)
                     {
-                        pMColumn3.theValue = median;
+                        newCol.theValue = median;
                     }
-                    else if (pMColumn3.name == text4)
+                    else if (newCol.name == maxName)
                     {
-                        pMColumn3.theValue = max;
+                        newCol.theValue = max;
                     }
                     else
                     {
-                        pMColumn3.theValue = value2.theValue;
+                        newCol.theValue = srcCol.theValue;
                     }
                 }
             }
@@ -2106,23 +2106,23 @@ namespace propertiesManagerWPF
             System.Windows.Controls.TextBox textBox = sender as System.Windows.Controls.TextBox;
             int column = Grid.GetColumn(textBox);
             int row = Grid.GetRow(textBox);
-            System.Windows.Controls.MenuItem menuItem = new System.Windows.Controls.MenuItem();
-            menuItem.Header = propertyManagerWPFAppData.Instance.AppUI.FindStringResource.Invoke("rightClickDelete").ToString();
-            menuItem.AddHandler(System.Windows.Controls.MenuItem.ClickEvent, new RoutedEventHandler(deleteRow));
-            System.Windows.Controls.MenuItem menuItem2 = new System.Windows.Controls.MenuItem();
-            menuItem2.Header = propertyManagerWPFAppData.Instance.AppUI.FindStringResource.Invoke("rightClickInsertAbove").ToString();
-            menuItem2.AddHandler(System.Windows.Controls.MenuItem.ClickEvent, new RoutedEventHandler(insertRowAbove));
+            System.Windows.Controls.MenuItem deleteItem = new System.Windows.Controls.MenuItem();
+            deleteItem.Header = propertyManagerWPFAppData.Instance.AppUI.FindStringResource.Invoke("rightClickDelete").ToString();
+            deleteItem.AddHandler(System.Windows.Controls.MenuItem.ClickEvent, new RoutedEventHandler(deleteRow));
+            System.Windows.Controls.MenuItem insertItem = new System.Windows.Controls.MenuItem();
+            insertItem.Header = propertyManagerWPFAppData.Instance.AppUI.FindStringResource.Invoke("rightClickInsertAbove").ToString();
+            insertItem.AddHandler(System.Windows.Controls.MenuItem.ClickEvent, new RoutedEventHandler(insertRowAbove));
             if (textBox.Text.Length == 0)
             {
-                menuItem2.IsEnabled = false;
+                insertItem.IsEnabled = false;
                 if (row >= findLastRow(column))
                 {
-                    menuItem.IsEnabled = false;
+                    deleteItem.IsEnabled = false;
                 }
             }
             System.Windows.Controls.ContextMenu contextMenu = new System.Windows.Controls.ContextMenu();
-            contextMenu.Items.Add(menuItem);
-            contextMenu.Items.Add(menuItem2);
+            contextMenu.Items.Add(deleteItem);
+            contextMenu.Items.Add(insertItem);
             textBox.ContextMenu = contextMenu;
         }
     }
