@@ -132,16 +132,16 @@ namespace propertiesManagerWPF
       // cases.
       if (this.theOperator != "EQ")
         return false;
-      bool flag = false;
+      bool hasStateDefinition = false;
       PMResult theE1 = (PMResult) null;
       PMResult child1 = this.getChild<PMResult>(theE1);
       if (child1 != null)
       {
         PMStateDefinition theE2 = (PMStateDefinition) null;
         if (child1.getChild<PMStateDefinition>(theE2) != null)
-          flag = true;
+          hasStateDefinition = true;
       }
-      return flag;
+      return hasStateDefinition;
     }
 
     public string getCaseOperandText()
@@ -158,7 +158,7 @@ namespace propertiesManagerWPF
 
     public string get3DCCTranslationCaseOperandText()
     {
-      bool flag = false;
+      bool isCheckBoxSwitch = false;
       // When the switch reads its value from a checkbox, the case text is translated for the
       // export.
       switch (this.placementParent)
@@ -172,7 +172,7 @@ namespace propertiesManagerWPF
             {
               string controlId = ((PMGetValue) placementChild.placementChildList[0]).controlId;
               if (this.sheet.HasIdElement(controlId) && this.sheet.GetIdElement(controlId) is PMCheckBox)
-                flag = true;
+                isCheckBoxSwitch = true;
             }
             break;
           }
@@ -185,7 +185,7 @@ namespace propertiesManagerWPF
           PMCaseOperand placementChild = (PMCaseOperand) this.placementChildList[index];
           // For checkbox-driven switches, "True" becomes "0" and any other value becomes "1". The
           // test is case-sensitive, so "true" maps to "1".
-          if (flag)
+          if (isCheckBoxSwitch)
             return placementChild.fixedValue == "True" ? "0" : "1";
           return placementChild.fixedValue;
         }
@@ -197,7 +197,7 @@ namespace propertiesManagerWPF
     {
       // With no Result or StateDefinition child the case counts as visible. With several, the last
       // StateDefinition found decides.
-      bool flag = true;
+      bool visible = true;
       for (int index = 0; index < this.placementChildList.Count; ++index)
       {
         if (this.placementChildList[index] is PMResult)
@@ -208,12 +208,12 @@ namespace propertiesManagerWPF
             if (placementChild1.placementChildList[index1] is PMStateDefinition)
             {
               PMStateDefinition placementChild2 = (PMStateDefinition) placementChild1.placementChildList[index1];
-              flag = !(placementChild2.enabled == "true") ? false : true;
+              visible = !(placementChild2.enabled == "true") ? false : true;
             }
           }
         }
       }
-      return flag;
+      return visible;
     }
   }
 }

@@ -400,22 +400,22 @@ namespace propertiesManagerWPF
       {
         PMColumn f = firstRow.columns[ind] as PMColumn;
 
-        bool flag = false;
+        bool isParentColumn = false;
         for (int ind2 = 0; ind2 < parentList.Count; ind2++)
         {
-          PMVisibleElement id = (parentList[ind2] as PMVisibleElement);
-          string lId = id.id;
+          PMVisibleElement parentElement = (parentList[ind2] as PMVisibleElement);
+          string lId = parentElement.id;
           if (lId != null && lId != "")
           {
             if ((f.name.Length >= lId.Length) && (f.name.Substring(0, lId.Length).Equals(lId)))
             {
-              flag = true;
+              isParentColumn = true;
               break;
             }
           }
         }
 
-        if (flag)
+        if (isParentColumn)
         {
           if ((f.name.Length >= 4) && (f.name.Substring(f.name.Length - 4, 4).Equals("_inc")))
           {
@@ -501,31 +501,31 @@ namespace propertiesManagerWPF
       {
         string id = (parentList[ind] as PMVisibleElement).id;
 
-        bool flag = false;
+        bool hasParentColumn = false;
         for (int ind2 = 0; ind2 < firstRow.columns.Count; ind2++)
         {
           PMColumn f = firstRow.columns[ind2] as PMColumn;
 
           if ((f.name.Length >= id.Length) && (f.name.Substring(0, id.Length).Equals(id)))
           {
-            flag = true;
+            hasParentColumn = true;
             break;
           }
         }
-        if (flag == false) { return (false); }
+        if (hasParentColumn == false) { return (false); }
 
-        flag = false;
+        hasParentColumn = false;
         for (int ind2 = 0; ind2 < secondRow.columns.Count; ind2++)
         {
           PMColumn s = secondRow.columns[ind2] as PMColumn;
 
           if ((s.name.Length >= id.Length) && (s.name.Substring(0, id.Length).Equals(id)))
           {
-            flag = true;
+            hasParentColumn = true;
             break;
           }
         }
-        if (flag == false) { return (false); }
+        if (hasParentColumn == false) { return (false); }
       }
 
       return true;

@@ -754,15 +754,15 @@ namespace propertiesManagerWPF
                 if (classList != null && classList.Count > 0 && pmCurrentDataParent != null)
                 {
                     int i = -1;
-                    PropertyManagerCurrentDataParent obj = null;
+                    PropertyManagerCurrentDataParent classObj = null;
                     // Linear search for this row in classList. If the row is not there, the method
                     // returns before inserting and before any refresh.
-                    while (obj != pmCurrentDataParent && i < classList.Count - 1)
+                    while (classObj != pmCurrentDataParent && i < classList.Count - 1)
                     {
                         i++;
-                        obj = classList[i] as PropertyManagerCurrentDataParent;
+                        classObj = classList[i] as PropertyManagerCurrentDataParent;
                     }
-                    if (obj != pmCurrentDataParent)
+                    if (classObj != pmCurrentDataParent)
                     {
                         return;
                     }

@@ -176,7 +176,7 @@ namespace propertiesManagerWPF.recursiverunner
                 long value = recursiverunner.CreateModelsDialog.GetStringValue(ctrl.Value);
                 // endConfigNum is null until the XAML creates it. The 0 then skips the
                 // start-before-end check.
-                long num = this.endConfigNum != null ? recursiverunner.CreateModelsDialog.GetStringValue(this.endConfigNum.Value) : 0L;
+                long endValue = this.endConfigNum != null ? recursiverunner.CreateModelsDialog.GetStringValue(this.endConfigNum.Value) : 0L;
                 // Clamping order: below the minimum becomes the minimum, above the maximum becomes
                 // the maximum, then start must stay under end. With end 3, a typed 3 becomes
                 // 2.
@@ -184,8 +184,8 @@ namespace propertiesManagerWPF.recursiverunner
                     value = (long)ctrl.MinimumValue;
                 else if (value > ctrl.MaximumValue)
                     value = (long)ctrl.MaximumValue;
-                if (num != 0L && value >= num)
-                    value = num - 1L;
+                if (endValue != 0L && value >= endValue)
+                    value = endValue - 1L;
                 ctrl.Value = value.ToString();
                 this.fromCount = value;
             }
@@ -199,19 +199,19 @@ namespace propertiesManagerWPF.recursiverunner
             if (this.maxCount > 1)
             {
                 NumericCtrl_c ctrl = sender as NumericCtrl_c;
-                long num1 = this.startConfigNum != null ? recursiverunner.CreateModelsDialog.GetStringValue(this.startConfigNum.Value) : 0L;
+                long startValue = this.startConfigNum != null ? recursiverunner.CreateModelsDialog.GetStringValue(this.startConfigNum.Value) : 0L;
                 // startConfigNum is null until the XAML creates it. The 0 then skips the
                 // end-after-start check.
-                long num2 = recursiverunner.CreateModelsDialog.GetStringValue(ctrl.Value);
+                long endValue = recursiverunner.CreateModelsDialog.GetStringValue(ctrl.Value);
                 // Mirrors the start rule: with start 4, a typed 4 becomes 5.
-                if (num2 < ctrl.MinimumValue)
-                    num2 = (long)ctrl.MinimumValue;
-                else if (num2 > ctrl.MaximumValue)
-                    num2 = (long)ctrl.MaximumValue;
-                if (num1 != 0L && num2 <= num1)
-                    num2 = num1 + 1L;
-                ctrl.Value = num2.ToString();
-                this.toCount = num2;
+                if (endValue < ctrl.MinimumValue)
+                    endValue = (long)ctrl.MinimumValue;
+                else if (endValue > ctrl.MaximumValue)
+                    endValue = (long)ctrl.MaximumValue;
+                if (startValue != 0L && endValue <= startValue)
+                    endValue = startValue + 1L;
+                ctrl.Value = endValue.ToString();
+                this.toCount = endValue;
             }
         }
 
