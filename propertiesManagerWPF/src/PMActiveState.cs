@@ -46,7 +46,7 @@ namespace propertiesManagerWPF
     {
       get
       {
-        PMSwitch theE = (PMSwitch) null;
+        PMSwitch theE = null;
         return this.getChild<PMSwitch>(theE);
       }
     }

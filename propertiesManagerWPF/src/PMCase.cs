@@ -112,7 +112,7 @@ namespace propertiesManagerWPF
     {
       get
       {
-        PMResult theE = (PMResult) null;
+        PMResult theE = null;
         return this.getChild<PMResult>(theE);
       }
     }
@@ -121,7 +121,7 @@ namespace propertiesManagerWPF
     {
       get
       {
-        PMCaseOperand theE = (PMCaseOperand) null;
+        PMCaseOperand theE = null;
         return this.getChild<PMCaseOperand>(theE);
       }
     }
@@ -133,11 +133,11 @@ namespace propertiesManagerWPF
       if (this.theOperator != "EQ")
         return false;
       bool hasStateDefinition = false;
-      PMResult theE1 = (PMResult) null;
+      PMResult theE1 = null;
       PMResult child1 = this.getChild<PMResult>(theE1);
       if (child1 != null)
       {
-        PMStateDefinition theE2 = (PMStateDefinition) null;
+        PMStateDefinition theE2 = null;
         if (child1.getChild<PMStateDefinition>(theE2) != null)
           hasStateDefinition = true;
       }

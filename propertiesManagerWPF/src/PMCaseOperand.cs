@@ -50,7 +50,7 @@ namespace propertiesManagerWPF
     {
       get
       {
-        PMValuesLookup theE = (PMValuesLookup) null;
+        PMValuesLookup theE = null;
         return this.getChild<PMValuesLookup>(theE);
       }
     }
