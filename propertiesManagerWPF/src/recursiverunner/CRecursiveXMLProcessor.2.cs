@@ -565,8 +565,8 @@ namespace propertiesManagerWPF.recursiverunner {
 
 
         private void iRefreshDTDrivenVariables(Dictionary<XmlElement, CDTVariable> drivenmap) {
-            //  prior to CR#2614 - Only the driving variables are pushed into the Design Table for speed sake.  The drivens weren't used; however
-            //  with CR#2614 we now do have to push in the drivens, since they'll be used to determine if overconstrained.  But we can't just
+            //  Only the driving variables used to be pushed into the Design Table for speed sake.  The drivens weren't used; however
+            //  we now do have to push in the drivens, since they'll be used to determine if overconstrained.  But we can't just
             //  test the value returned.  Because if overconstrained, it'll just get the last one used.  Need to pull back from the DT to see if they
             //  changed.
 
