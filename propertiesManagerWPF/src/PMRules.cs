@@ -142,7 +142,9 @@ namespace propertiesManagerWPF
                         prevFilterWasId = false;
                         prevWasDup = true;
                     }
-                    if (prevWasDup)
+                    // The last filter always closes a rule set, so a lone id/min/max filter at
+                    // the end is not lost when the filters are removed below.
+                    if (prevWasDup || j == filterCount)
                     {
                         //create Rules element
                         PMRulesSet theRuleSet = PMRulesSet.AddNewRulesSet(sheet, this);
@@ -152,12 +154,6 @@ namespace propertiesManagerWPF
                         copyFilters(this, theRuleSet, j, false, true, "");
                     } // if Max || Min
                 } // for
-                if (!prevWasDup)
-                {
-                    PMRulesSet theLastRuleSet = PMRulesSet.AddNewRulesSet(sheet, this);
-                    theLastRuleSet.join = join;
-                    copyFilters(this, theLastRuleSet, filterCount, false, true, "");
-                }
                 // Runs backwards because RemoveElementNode shrinks placementChildList while the
                 // loop is running; only the original filters are removed and the new rule sets
                 // stay.
