@@ -207,13 +207,6 @@ namespace propertiesManagerWPF
                                 appData.CurrentSelection.Notify("AddDataParentControlButtonEnabled");
                             }
                         }
-                        if (inputParent != null)
-                        {
-                            updateCurrentDataParentList(inputChild, null, inputParent, null, null);
-                            // Make sure the data parent button (Add data parents) updates
-                            appData.CurrentSelection.Notify("DataParentButtonVisibility");
-                            appData.CurrentSelection.Notify("AddDataParentControlButtonEnabled");
-                        }
                     }
                 }
                 Mouse.OverrideCursor = null;
