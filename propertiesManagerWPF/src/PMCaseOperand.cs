@@ -14,9 +14,9 @@ namespace propertiesManagerWPF
       this.xmlElement = element;
       this.sheet = inputSheet;
       this.m_id = inputSheet.GetNextLocalId();
-      // On load the value comes from the inner text, and the setter writes that same text back to
-      // the element.
-      this.fixedValue = element.InnerText;
+      // On load the value comes from the inner text. It is not written back through the setter,
+      // which would replace a ValuesLookup child before it is loaded.
+      this.m_fixedValue = element.InnerText;
     }
 
     protected PMCaseOperand(PMSheet inputSheet, PMElementNode parentNode)
