@@ -137,7 +137,15 @@ namespace propertiesManagerWPF
                         int r = 1;
 
                         // Existing cases are cleared first so each rebuild leaves exactly one case
-                        // per value instead of duplicates.
+                        // per value instead of duplicates. The shown flag of each value's first
+                        // case is kept for the case made anew.
+                        List<KeyValuePair<string, bool>> shownValues = new List<KeyValuePair<string, bool>>();
+                        for (int i = 0; i < u.ActiveState.theSwitch.placementChildList.Count; ++i)
+                        {
+                            PMCase oldCase = u.ActiveState.theSwitch.placementChildList[i] as PMCase;
+                            if (oldCase != null && oldCase.CaseOperand != null && oldCase.result != null && oldCase.result.stateDefinition != null)
+                                shownValues.Add(new KeyValuePair<string, bool>(oldCase.CaseOperand.fixedValue, oldCase.result.stateDefinition.MonoState));
+                        }
                         u.ActiveState.theSwitch.ClearCases();
 
                         // Keys are the value rows and must be PMColumn. Each entry holds the
@@ -171,8 +179,9 @@ namespace propertiesManagerWPF
                             PMResult res = PMResult.AddNewResult(u.sheet, theCase);
 
                             PMStateDefinition stateDef = PMStateDefinition.AddNewStateDefinition(u.sheet, res);
-                            // New rows start shown until the checkbox is cleared.
-                            stateDef.MonoState = true;
+                            // A value that had no case yet starts shown until the checkbox is cleared.
+                            int shownIndex = shownValues.FindIndex(pair => pair.Key == theCaseOp1.fixedValue);
+                            stateDef.MonoState = shownIndex < 0 || shownValues[shownIndex].Value;
                             Binding mBinding = new Binding("MonoState");
                             mBinding.Mode = BindingMode.TwoWay;
                             mBinding.Source = stateDef;
