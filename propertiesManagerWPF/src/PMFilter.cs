@@ -217,9 +217,9 @@ namespace propertiesManagerWPF
         }
 
         /// <summary>
-        /// Each matching row adds one entry, so repeated values appear more than once. Order
-        /// follows the table's row dictionary. A null column name means the filtered column itself
-        /// is returned.
+        /// A row's cell is a single value, so IN passes as EQ and EX as NE. Each matching row adds
+        /// one entry, so repeated values appear more than once. Order follows the table's row
+        /// dictionary. A null column name means the filtered column itself is returned.
         /// </summary>
         public List<string> evaluate(string returnColumnName) //returns the return column values of the rows that pass the filter
         {
@@ -253,6 +253,7 @@ namespace propertiesManagerWPF
                         switch (getRowOperator(inputRow, inputColumn, separator))
                         {
                             case "EQ":
+                            case "IN":
                                 if (inputColumn.theValue.Equals(value))
                                     rowNames.Add(returnColumn.theValue);
                                 break;
@@ -275,6 +276,7 @@ namespace propertiesManagerWPF
                                     rowNames.Add(returnColumn.theValue);
                                 break;
                             case "NE":
+                            case "EX":
                                 if (!inputColumn.theValue.Equals(value))
                                     rowNames.Add(returnColumn.theValue);
                                 break;
@@ -339,6 +341,7 @@ namespace propertiesManagerWPF
                         switch (getRowOperator(inputRow, inputColumn, separator))
                         {
                             case "EQ":
+                            case "IN":
                                 if (inputColumn.theValue.Equals(value))
                                     returnRows.Add(returnColumn.placementParent as PMRow);
                                 break;
@@ -359,6 +362,7 @@ namespace propertiesManagerWPF
                                     returnRows.Add(returnColumn.placementParent as PMRow);
                                 break;
                             case "NE":
+                            case "EX":
                                 if (!inputColumn.theValue.Equals(value))
                                     returnRows.Add(returnColumn.placementParent as PMRow);
                                 break;
@@ -426,6 +430,7 @@ namespace propertiesManagerWPF
                     case PMOperation.LTE:
                         return ">=";
                     case PMOperation.NE:
+                    case PMOperation.EX:
                         return "!=";
                     default:
                     case PMOperation.EQ:
